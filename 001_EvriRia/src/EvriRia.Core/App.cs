@@ -1,0 +1,37 @@
+using EvriRia.Core.Services;
+using EvriRia.Core.ViewModels;
+
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Platform;
+using MvvmCross.Platform.IoC;
+
+using Ralvavex.RenroZo.Audit.Model;
+using Ralvavex.RenroZo.MvxUserManagement;
+using EvriRia.Core.Services.Authentication;
+using EvriRia.Core.Services.Responses;
+using EvriRia.Core.Services.BaseSetup;
+
+namespace EvriRia.Core
+{
+    public class App : MvxApplication
+    {
+        public static AuditEvent GlobalauditEv;
+        public static Pub Pub = new Pub();
+        public override void Initialize()
+        {
+            CreatableTypes()
+                .EndingWith("Service")
+                .AsInterfaces()
+                .RegisterAsLazySingleton();
+
+            RegisterAppStart<MainViewModel>();
+
+            Mvx.RegisterSingleton<IAuditService>(new AuditService());
+            Mvx.RegisterSingleton<IUserContextService>(new UserContextService());
+            
+            var ho = new ErrorApplicationObject();
+            Mvx.RegisterSingleton<IErrorReporter>(ho);
+            Mvx.RegisterSingleton<IErrorSource>(ho);
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+using MvvmCross.Platform.Core;
+using MvvmCross.Platform.Plugins;
+
+namespace EvriRia.Core
+{
+    public class ErrorEventArgs : EventArgs
+    {
+        public string Message { get; private set; }
+        public ErrorEventArgs(string message)
+        {
+            this.Message = message;
+        }
+    }
+
+    public class ErrorApplicationObject : IErrorReporter, IErrorSource
+    {
+        public void ReportError(string error)
+        {
+            if (this.ErrorReported == null) return;
+            new Action(() =>
+            {
+                this.ErrorReported?.Invoke(this, new ErrorEventArgs(error));
+            }).Invoke();
+        }
+        public event EventHandler<ErrorEventArgs> ErrorReported;
+    }
+}

@@ -1,0 +1,19 @@
+namespace EvriRia.Core.Messages {
+
+    public enum MessageType {
+
+        AuditSaved,
+        AuditSubmitted,
+        BarCodeScanned,
+        RefreshImages,
+        TargetSelected,
+        CustomerSelected,
+        FacilitySelected,
+        InvalidSession,
+        HttpException,
+        RefreshDashboard,
+        ReloadDashboard,
+        ResetAudit,
+		VerifyAuditResult
+    }
+}

@@ -1,0 +1,7 @@
+namespace EvriRia.Core.Models
+{
+  public class AuditEventParam
+  {
+    public object Param { get; set; }
+  }
+}

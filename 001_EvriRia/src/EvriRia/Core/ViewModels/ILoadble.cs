@@ -1,0 +1,8 @@
+namespace EvriRia.Core.ViewModels
+{
+  public interface ILoadble
+  {
+    void IsLoaded(bool isLoaded);
+    void KillMe(bool killme);
+  }
+}

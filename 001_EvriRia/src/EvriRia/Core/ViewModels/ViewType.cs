@@ -1,0 +1,11 @@
+namespace EvriRia.Core.ViewModels
+{
+  public enum ViewType
+  {
+    Daily,
+    Weekly,
+    Monthly,
+    LastMonth,
+    LastWeek
+  }
+}

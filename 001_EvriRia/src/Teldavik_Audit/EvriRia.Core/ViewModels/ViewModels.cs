@@ -1,0 +1,25 @@
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Platform.Plugins;
+using EvriRia.Core.Models;
+using MvvmCross.Platform;
+namespace EvriRia.Core.ViewModels
+{
+    public class DailyViewModel : BaseViewModel
+    {
+        public DailyViewModel()
+        { }
+    }
+    public class WeeklyViewModel : BaseViewModel
+    {
+
+        public WeeklyViewModel()
+        { }
+    }
+    public class MonthlyViewModel : BaseViewModel
+    {
+
+        public MonthlyViewModel()
+        { }
+    }
+   
+}

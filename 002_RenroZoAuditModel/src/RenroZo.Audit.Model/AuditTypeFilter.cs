@@ -1,0 +1,8 @@
+namespace Ralvavex.RenroZo.Audit.Model
+{
+	public class AuditTypeFilter
+	{
+		public int StartIndex { get; set; }
+        public int EndIndex { get; set; }
+	}
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace Ralvavex.RenroZo.Audit.Model
+{
+    public class ProcedureParameter
+    {
+        public ProcedureParameter()
+        {
+        }
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public string Type { get; set; }
+    }
+}

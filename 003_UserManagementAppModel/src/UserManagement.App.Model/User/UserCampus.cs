@@ -1,0 +1,15 @@
+using System;
+
+namespace Ralvavex.RenroZo.UserManagement.Model.User
+{
+    public class UserCampus
+    {
+        public int UserId { get; set; }
+        public string Campus { get; set; }
+        public string CreatedBy { get; set; }
+        public DateTime? CreatedAt { get; set; }
+        public string LastModifiedBy { get; set; }
+        public DateTime? LastModifiedAt { get; set; }
+        public string CampusId { get; set; }
+    }
+}
