@@ -6,10 +6,6 @@ using MvvmCross.Platform;
 using MvvmCross.Platform.IoC;
 
 using Ralvavex.RenroZo.Audit.Model;
-using Ralvavex.RenroZo.MvxUserManagement;
-using EvriRia.Core.Services.Authentication;
-using EvriRia.Core.Services.Responses;
-using EvriRia.Core.Services.BaseSetup;
 
 namespace EvriRia.Core
 {

@@ -1,6 +1,5 @@
 using System;
 using MvvmCross.Platform.Core;
-using MvvmCross.Platform.Plugins;
 
 namespace EvriRia.Core
 {

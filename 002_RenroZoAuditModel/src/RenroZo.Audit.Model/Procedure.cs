@@ -2,6 +2,13 @@ using System;
 
 namespace Ralvavex.RenroZo.Audit.Model
 {
+    public class Procedure
+    {
+        public Procedure()
+        {
+        }
+    }
+
     public class ProcedureParameter
     {
         public ProcedureParameter()

@@ -4,12 +4,9 @@ using System.Windows.Input;
 using MvvmCross.Core.ViewModels;
 using System.Net.Http;
 using Newtonsoft.Json;
-using Ralvavex.RenroZo.MvxUserManagement;
 using MvvmCross.Platform.Core;
 using System.Collections.ObjectModel;
 using EvriRia.Core.Services;
-using EvriRia.Core.Services.OdataModel.Absts;
-using EvriRia.Core.Services.Responses;
 
 namespace EvriRia.Core.ViewModels
 {

@@ -7,6 +7,7 @@ using EvriRia.Core.Services;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Plugins.Messenger;
 using Ralvavex.RenroZo.Audit.Model;
+using AuditUser = EvriRia.Core.Models.AuditUser;
 
 namespace EvriRia.Core.ViewModels
 {

@@ -14,6 +14,8 @@ namespace EvriRia.Core.Messages {
         RefreshDashboard,
         ReloadDashboard,
         ResetAudit,
-		VerifyAuditResult
+		VerifyAuditResult,
+        SignOut,
+        SessionTimeoutOk
     }
 }

@@ -2,6 +2,9 @@ using System.Threading.Tasks;
 using System.Collections.Generic;
 using EvriRia.Core.Models;
 using Ralvavex.RenroZo.Audit.Model;
+using AuditUser = EvriRia.Core.Models.AuditUser;
+using ValueDescription = EvriRia.Core.Models.ValueDescription;
+using AuditResponse = EvriRia.Core.Models.AuditResponse;
 
 
 

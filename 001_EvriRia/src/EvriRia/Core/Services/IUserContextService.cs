@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using Ralvavex.RenroZo.Audit.Model;
 using EvriRia.Core.Models;
 using Ralvavex.RenroZo.UserManagement.Model.User;
+using ValueDescription = EvriRia.Core.Models.ValueDescription;
 
 namespace EvriRia.Core.Services
 {

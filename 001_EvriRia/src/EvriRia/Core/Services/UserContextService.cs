@@ -7,6 +7,8 @@ using System.Threading.Tasks;
 using EvriRia.Core.Models;
 using Ralvavex.RenroZo.Audit.Model;
 using MvvmCross.Platform;
+using ValueDescription = EvriRia.Core.Models.ValueDescription;
+using UserPreference = Ralvavex.RenroZo.Audit.Model.UserPreference;
 
 namespace EvriRia.Core.Services
 {

@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
+using AuditUser = EvriRia.Core.Models.AuditUser;
 
 namespace EvriRia.Core.Services
 {

@@ -10,7 +10,6 @@ using MvvmCross.Platform;
 using MvvmCross.Plugins.Messenger;
 using EvriRia.Core.Messages;
 using MvvmCross.Platform.Platform;
-using MvvmCross.Core.Navigation;
 using Chance.MvvmCross.Plugins.UserInteraction;
 using EvriRia.Core.Models;
 

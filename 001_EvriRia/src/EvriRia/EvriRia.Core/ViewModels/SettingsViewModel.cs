@@ -7,6 +7,7 @@ using MvvmCross.Platform;
 using MvvmCross.Plugins.Messenger;
 using EvriRia.Core.Messages;
 using EvriRia.Core.Models;
+using ValueDescription = EvriRia.Core.Models.ValueDescription;
 
 namespace EvriRia.Core.ViewModels
 {
@@ -218,14 +219,14 @@ namespace EvriRia.Core.ViewModels
                         {
                             Value = SelectedFacility.Value
                         };
-                        Mvx.Resolve<EvriRia.Core.Services.IUserContextService>().SetSessionData(Services.Config.Customertemplates);
+                        Mvx.Resolve<EvriRia.Core.Services.IUserContextService>().SetSessionData(Services.Config.Customertemplates, null);
                         RaisePropertyChanged(() => CurrentFacility);
                         RaisePropertyChanged(() => CurrentCustomer);
                         RaisePropertyChanged(() => Message1);
                         RaisePropertyChanged(() => Message2);
                         IsBusy = false;
                         AuditBaseViewModel.Alert(this, "Preference updated");
-                        SendMessage<Customer>(MessageType.ReloadDashboard, "", Usercontext.CurrentCustomer);
+                        SendMessage(MessageType.ReloadDashboard, "", Usercontext.CurrentCustomer);
                         Auditservice.GetCategories(Usercontext.CurrentCustomer?.CustId, Usercontext.LoginStatus.User.UserId, "All").ContinueWith((result) =>
                         {
                             if (result?.Result == null)

@@ -1,5 +1,4 @@
 using MvvmCross.Core.ViewModels;
-using MvvmCross.Platform.Plugins;
 using EvriRia.Core.Models;
 using MvvmCross.Platform;
 namespace EvriRia.Core.ViewModels

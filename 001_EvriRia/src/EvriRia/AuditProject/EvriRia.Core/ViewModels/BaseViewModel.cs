@@ -6,7 +6,7 @@ namespace EvriRia.Core.ViewModels
     using System.Linq.Expressions;
     using MvvmCross.Platform;
     using MvvmCross.Platform.Platform;
-    using Ralvavex.RenroZo.UserManagement.Model;
+    using User = Ralvavex.RenroZo.UserManagement.Model.User;
     using Newtonsoft.Json;
 
     public abstract class BaseViewModel : AuditBaseViewModel

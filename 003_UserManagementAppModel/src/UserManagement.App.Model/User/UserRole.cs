@@ -1,0 +1,6 @@
+namespace Ralvavex.RenroZo.UserManagement.Model.User
+{
+    public class UserRole
+    {
+    }
+}
