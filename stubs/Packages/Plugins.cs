@@ -66,15 +66,13 @@ namespace Chance.MvvmCross.Plugins.UserInteraction
 
         public void Alert(string message, Action done = null, string title = "", string okText = "OK")
         {
-            lock (_console)
-                _console.WriteLine("Alert: " + message);
+            _console.WriteLine("Alert: " + message);
             done?.Invoke();
         }
 
         public Task<bool> ConfirmAsync(string message, string title = "", string okButton = "OK", string cancelButton = "Cancel")
         {
-            lock (_console)
-                _console.WriteLine("Confirm: " + message + " -> " + okButton);
+            _console.WriteLine("Confirm: " + message + " -> " + okButton);
             return Task.FromResult(true);
         }
     }

@@ -14,6 +14,9 @@ namespace EvriRia.Core.Services
 	{
 	    private static EnvironmentType _activEnvironmentTypeenvironment = EnvironmentType.Prod;
 
+	    // Set on a machine without the real server: EVRIRIA_SERVER=http://127.0.0.1:PORT/ points the app at the stand-in.
+	    private static string Server => System.Environment.GetEnvironmentVariable("EVRIRIA_SERVER");
+
 	    public static string ImageDownloadUrl => SiteUrl + "common/templates/ViewUploadFile.aspx?";
 
 		/// <summary>
@@ -26,6 +29,7 @@ namespace EvriRia.Core.Services
 		{
             get
             {
+                if (Server != null) return Server;
                 switch (_activEnvironmentTypeenvironment) {
                             case EnvironmentType.Dev:
                                 return "https://websynapsedev-api.example/";
@@ -46,6 +50,7 @@ namespace EvriRia.Core.Services
 		{
 			get
 			{
+				if (Server != null) return Server;
 				switch(_activEnvironmentTypeenvironment)
 				{
 				case EnvironmentType.Dev:

@@ -23,6 +23,11 @@ namespace EvriRia.Core.ViewModels
         private HomeViewModel _home;
         private SettingsViewModel _setting;
 
+        public MainViewModel()
+        {
+            InitMessenger();
+        }
+
         private void InitMessenger()
         {
             _messenger = Mvx.Resolve<IMvxMessenger>();
