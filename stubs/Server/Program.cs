@@ -11,6 +11,7 @@ using EvriRia.Core.Models;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
 using Ralvavex.RenroZo.Audit.Model;
 using Ralvavex.RenroZo.UserManagement.Model.User;
@@ -86,6 +87,7 @@ namespace EvriRia.ServerStub
             var sessions = new Dictionary<string, (int UserId, DateTime Expiry)>();
 
             var builder = WebApplication.CreateBuilder(args);
+            builder.Services.AddSingleton(data);
             if (string.IsNullOrEmpty(builder.Configuration["urls"]))
                 builder.WebHost.UseUrls("http://127.0.0.1:5080");
             var app = builder.Build();
@@ -133,7 +135,7 @@ namespace EvriRia.ServerStub
                 data.Customers.Where(c => UserOf(userId).CustIds.Contains(c.CustId)).ToList();
 
             app.MapGet("api/user/getusercustomerswithappenvironmentkey/{userid:int}/{accessgroupid:int}", (int userid, int accessgroupid) =>
-                Json(UserOf(userid).User.UserAccessLevels.Any(a => a.AccessGroupId == accessgroupid) ? CustomersOf(userid) : new List<Customer>()));
+                Json(CustomersOf(userid)));
 
             app.MapGet("api/user/GetUserCustomers/{userid:int}", (int userid) => Json(CustomersOf(userid)));
 
