@@ -219,7 +219,7 @@ namespace EvriRia.ServerStub
                     var rows = data.Audits.Where(a => a.CustId == filter.CustId && a.Facility == filter.Facility
                             && (!string.IsNullOrEmpty(filter.AuditNumber) ? (a.AuditReference ?? "").Contains(filter.AuditNumber) : InRange(a.AuditDate, filter))
                             && (filter.StatusId == 0 || a.StatusId == filter.StatusId)
-                            && (string.IsNullOrEmpty(filter.Result) || a.AuditResult == filter.Result)
+                            && (string.IsNullOrEmpty(filter.Result) || filter.Result == "A" || a.AuditResult == filter.Result)
                             && (!filter.Salted || a.Salted)
                             && (!filter.FetchOnlyAsLeader || (a.Leaders ?? new List<Ralvavex.RenroZo.Audit.Model.AuditUser>()).Any(l => l.UserNameId == userName)))
                         .Select(a =>

@@ -180,7 +180,7 @@ namespace EvriRia.Core.ViewModels
                 }
 
                 AuditBaseViewModel.BadgeFilter = fil;
-                AuditBaseViewModel.BadgeCount = response.Result.Count;
+                BadgeCount = AuditBaseViewModel.BadgeCount = response.Result.Count;
             });
         }
 

@@ -1,0 +1,78 @@
+using System;
+using System.Linq;
+using EvriRia.Core.ViewModels;
+using Ralvavex.RenroZo.Audit.Model;
+using Xunit;
+
+namespace EvriRia.Tests
+{
+    public class SummaryTests
+    {
+        // Home as HomeFragment shows it, then the Inventory category picked.
+        private static SummaryViewModel OpenInventory(PhoneSession phone, out HomeViewModel home)
+        {
+            var main = phone.Login();
+            var shown = home = main.Home;
+            PhoneSession.Wait(() => shown.Categories, "the categories");
+            home.ItemSelectedCommand.Execute(home.Categories.Single(c => c.AuditCategoryName == "Inventory"));
+            var summary = phone.Shown<SummaryViewModel>();
+            PhoneSession.Wait(() => summary.Daily.TotalCount, "the daily counts");
+            PhoneSession.Wait(() => summary.Monthly.TotalCount, "the monthly counts");
+            return summary;
+        }
+
+        [Fact]
+        public void ACategoryShowsTheCountsOfItsAuditsInEachRange()
+        {
+            using (var phone = new PhoneSession())
+            {
+                var summary = OpenInventory(phone, out var home);
+                Assert.Equal(new[] { "Inventory", "Safety", "New Hire" }, home.Categories.Select(c => c.AuditCategoryName));
+                PhoneSession.Wait(() => home.BadgeCount, "the survey badge");
+                Assert.Equal(2, home.BadgeCount);
+
+                var daily = summary.Daily;
+                Assert.Equal((1, 1, 1, 1, 0, 0, 2, 2),
+                    (daily.PassCount, daily.FailCount, daily.InProgressCount, daily.SubmitedCount, daily.PendingReviewCount, daily.CompletedCount, daily.TotalCount, daily.Goal));
+                Assert.Equal((2, 40), (summary.Monthly.TotalCount, summary.Monthly.Goal));
+                Assert.Equal(0, summary.LastMonthly.TotalCount);
+            }
+        }
+
+        [Fact]
+        public void ViewChangeListsTheMatchingAuditsOfTheCategoryAndNothingElse()
+        {
+            using (var phone = new PhoneSession())
+            {
+                var summary = OpenInventory(phone, out _);
+                var today = DateTime.Now.ToString("yyyy/MM/dd");
+                var tomorrow = DateTime.Now.AddDays(1).ToString("yyyy/MM/dd");
+
+                summary.Daily.ViewChangeCommand.Execute(new Filter { StartDate = today, EndDate = tomorrow, StatusId = 3 });
+                System.Threading.Thread.Sleep(300);
+                Assert.Same(summary, phone.Presenter.Current);
+
+                summary.Daily.ViewChangeCommand.Execute(new Filter { StartDate = today, EndDate = tomorrow, Result = "A" });
+                var result = phone.Shown<AuditSearchResultViewModel>();
+                Assert.Equal(new[] { "AUD-000001", "AUD-000002" }, result.Items.Select(i => i.AuditReference));
+            }
+        }
+
+        [Fact]
+        public void ShowTemplatesListsTheActiveTemplatesOfTheCategoryAndOpensOne()
+        {
+            using (var phone = new PhoneSession())
+            {
+                var summary = OpenInventory(phone, out _);
+                summary.ShowTemplatesCommand.Execute(1);
+                var audit = phone.Shown<AuditViewModel>();
+                var templates = PhoneSession.Wait(() => audit.AvailableTemplates.Templates, "the templates");
+                Assert.Equal(new[] { "Cycle Count Daily" }, templates.Select(t => t.TemplateName));
+
+                audit.AvailableTemplates.ItemSelectedCommand.Execute(templates[0]);
+                var auditEvent = phone.Shown<AuditEventViewModel>();
+                Assert.Equal(100, auditEvent.AuditEvent.TemplateId);
+            }
+        }
+    }
+}
