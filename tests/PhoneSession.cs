@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -81,6 +82,29 @@ namespace EvriRia.Tests
         {
             TryLogin(user, password);
             return Shown<MainViewModel>();
+        }
+
+        // Home as HomeFragment shows it, then a category picked.
+        public SummaryViewModel OpenCategory(string category, out HomeViewModel home)
+        {
+            var shown = home = Login().Home;
+            Wait(() => shown.Categories, "the categories");
+            home.ItemSelectedCommand.Execute(home.Categories.Single(c => c.AuditCategoryName == category));
+            var summary = Shown<SummaryViewModel>();
+            Wait(() => summary.Monthly.DashBoard.Count, "the monthly dashboard");
+            return summary;
+        }
+
+        // A template picked from the category's templates, its questionnaire and audit type loaded.
+        public AuditEventViewModel NewAudit(string category, string template)
+        {
+            OpenCategory(category, out var home).ShowTemplatesCommand.Execute(home.SelectedCategory.AuditCategoryId);
+            var audit = Shown<AuditViewModel>();
+            var templates = Wait(() => audit.AvailableTemplates.Templates, "the templates");
+            audit.AvailableTemplates.ItemSelectedCommand.Execute(templates.Single(t => t.TemplateName == template));
+            var auditEvent = Shown<AuditEventViewModel>();
+            Wait(() => auditEvent.AuditEvent.Questionnaire != null && auditEvent.AuditEvent.Type.Fields != null, "the questionnaire and the audit type");
+            return auditEvent;
         }
 
         public void Dispose()

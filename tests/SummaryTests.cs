@@ -8,16 +8,10 @@ namespace EvriRia.Tests
 {
     public class SummaryTests
     {
-        // Home as HomeFragment shows it, then the Inventory category picked.
         private static SummaryViewModel OpenInventory(PhoneSession phone, out HomeViewModel home)
         {
-            var main = phone.Login();
-            var shown = home = main.Home;
-            PhoneSession.Wait(() => shown.Categories, "the categories");
-            home.ItemSelectedCommand.Execute(home.Categories.Single(c => c.AuditCategoryName == "Inventory"));
-            var summary = phone.Shown<SummaryViewModel>();
+            var summary = phone.OpenCategory("Inventory", out home);
             PhoneSession.Wait(() => summary.Daily.TotalCount, "the daily counts");
-            PhoneSession.Wait(() => summary.Monthly.TotalCount, "the monthly counts");
             return summary;
         }
 

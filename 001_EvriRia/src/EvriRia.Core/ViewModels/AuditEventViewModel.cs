@@ -1162,6 +1162,7 @@ namespace EvriRia.Core.ViewModels
         private void OnDelete()
         {
             _tobedeleted = TheImages.FindAll(x => x.Selected);
+            _tobedeleted.ForEach(x => TheRawImageBytes?.Remove(TheRawImageBytes.Find(raw => raw.SequenceEqual(x.AuditImage))));
             TheImages.RemoveAll(x => x.Selected);
             SendMessage(MessageType.RefreshImages);
             RaisePropertyChanged(() => ImageCount);

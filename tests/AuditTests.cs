@@ -1,0 +1,159 @@
+using System.Linq;
+using EvriRia.Core.Models;
+using EvriRia.Core.ViewModels;
+using EvriRia.ServerStub;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace EvriRia.Tests
+{
+    public class AuditTests
+    {
+        private static StoredAudit Stored(PhoneSession phone, int auditId)
+        {
+            return phone.Server.Services.GetRequiredService<Seed>().Audits.Single(a => a.AuditId == auditId);
+        }
+
+        private static void Answer(AuditEventViewModel audit, string question, string response)
+        {
+            var asked = audit.Questionnaire.Single(q => q.Description.EndsWith(question));
+            asked.SelectedResponse = asked.ResponseOptions.Single(r => r.Response == response);
+            audit.InvokeHideSubmit();
+        }
+
+        [Fact]
+        public void ANewAuditGoesFromTemplateToSubmitted()
+        {
+            using (var phone = new PhoneSession())
+            {
+                var audit = phone.NewAudit("Inventory", "Cycle Count Daily");
+                Assert.Equal(new[] { "* Does the count match the system?", "* Is the location labeled?", "Comments" }, audit.Questionnaire.Select(q => q.Description));
+                Assert.Equal(("In Progress", "SCAN LICENSE PLATE", false, false, true), (audit.AuditStatus, audit.ScanLabelText, audit.ShouldHideBarCode, audit.ShouldHidePassFail, audit.ShouldHideSalted));
+                Assert.True(audit.HideSubmit);
+
+                audit.SelectTarget.Execute(null);
+                var targets = phone.Shown<TargetLookupViewModel>();
+                PhoneSession.Wait(() => targets.AuditTargets, "the targets");
+                Assert.Equal(new[] { "Alan Park (E1001)", "Beth Cole (E1002)", "Carl Diaz (E1003)" }, targets.AuditTargets.Select(t => t.Name));
+                targets.SearchText = "beth";
+                Assert.Equal(new[] { "Beth Cole (E1002)" }, targets.AuditTargets.Select(t => t.Name));
+                targets.ItemSelectedCommand.Execute(targets.AuditTargets[0]);
+                Assert.Same(audit, phone.Shown<AuditEventViewModel>());
+                Assert.Equal("Beth Cole", audit.AuditEvent.Auditee.Single().Name);
+
+                Answer(audit, "Does the count match the system?", "Yes");
+                Answer(audit, "Is the location labeled?", "Yes");
+                Assert.False(audit.HideSubmit);
+                audit.OnSubmitAudit.Execute(null);
+                phone.WaitFor("Closed: AuditEventViewModel");
+                Assert.Contains("Alert: Audit has created and Reference is AUD-000007", phone.Said);
+                var stored = Stored(phone, 7);
+                Assert.Equal((2, "P", "E1002", 100), (stored.StatusId, stored.AuditResult, stored.Auditee.Single().UserNameId, stored.TemplateId));
+            }
+        }
+
+        // A refused save leaves the audit's type bare until it is saved, so each refusal starts a new audit.
+        [Theory]
+        [InlineData(false, "Alert: Please assign an Audit target to save the audit ")]
+        [InlineData(true, "Alert: You have to answer all mandatory questions before you submit the audit")]
+        public void SaveAndSubmitAreRefusedWithoutATargetOrAMandatoryAnswer(bool scanned, string alert)
+        {
+            using (var phone = new PhoneSession())
+            {
+                var audit = phone.NewAudit("Inventory", "Cycle Count Daily");
+                Answer(audit, "Does the count match the system?", "Yes");
+                if (scanned)
+                {
+                    audit.OnScan.Execute("LP1001");
+                    PhoneSession.Wait(() => audit.AuditEvent.Auditee, "the target from the scan");
+                    audit.OnSubmitAudit.Execute(null);
+                }
+                else
+                    audit.OnSaveAudit.Execute(null);
+                phone.WaitFor(alert);
+                Assert.Equal(("In Progress", 0), (audit.AuditStatus, audit.AuditEvent.AuditId));
+                Assert.Same(audit, phone.Presenter.Current);
+            }
+        }
+
+        [Fact]
+        public void AScanFillsTheDetailsOrAlerts()
+        {
+            using (var phone = new PhoneSession())
+            {
+                var audit = phone.NewAudit("Inventory", "Cycle Count Daily");
+                audit.OnScan.Execute("LP1001");
+                PhoneSession.Wait(() => audit.Details.Count, "the scanned details");
+                Assert.Equal(new[] { "MAT-100", "MAT-200" }, audit.Details.Select(d => d.Material));
+                Assert.All(audit.Details, d => Assert.True(d.IsLicensePlateVisible && d.IsMaterialVisible && d.IsActualQtyVisible && !d.IsOrderNumberVisible));
+                Assert.Equal("Alan Park", audit.AuditEvent.Auditee.Single().Name);
+
+                audit.OnScan.Execute("LP9999");
+                phone.WaitFor("Alert: No records found from Synapse  for the input LP9999");
+            }
+        }
+
+        [Fact]
+        public void ATypeWithADefaultTargetStartsWithUnknownAndCannotScan()
+        {
+            using (var phone = new PhoneSession())
+            {
+                var audit = phone.NewAudit("Safety", "Forklift Walkaround");
+                PhoneSession.Wait(() => audit.AuditEvent.Auditee, "the default target");
+                Assert.Equal("UnKnown", audit.AuditEvent.Auditee[0].Name);
+                Assert.True(audit.ShouldHideBarCode);
+                audit.OnScan.Execute("LP1001");
+                phone.WaitFor("Alert: Selected Audit type is not configured for synapse item scan.");
+            }
+        }
+
+        [Fact]
+        public void AWrongPassFailAnswerFailsTheAudit()
+        {
+            using (var phone = new PhoneSession())
+            {
+                var audit = phone.NewAudit("Inventory", "Cycle Count Daily");
+                audit.OnScan.Execute("LP1001");
+                PhoneSession.Wait(() => audit.AuditEvent.Auditee, "the target from the scan");
+                Answer(audit, "Is the location labeled?", "No");
+                audit.IsFailed = false;
+                Assert.True(audit.IsFailed);
+                audit.OnSaveAudit.Execute(null);
+                phone.WaitFor("Alert: Audit has created and Reference is AUD-000007");
+                Assert.Equal("F", Stored(phone, 7).AuditResult);
+            }
+        }
+
+        [Fact]
+        public void PicturesFromCameraAndGalleryAreDeletedOrSavedWithTheAudit()
+        {
+            using (var phone = new PhoneSession())
+            {
+                var audit = phone.NewAudit("Inventory", "Cycle Count Daily");
+                audit.OnScan.Execute("LP1001");
+                PhoneSession.Wait(() => audit.AuditEvent.Auditee, "the target from the scan");
+                audit.OnTakePicture.Execute(1);
+                audit.OnTakePicture.Execute(2);
+                audit.OnTakePicture.Execute(1);
+                Assert.Equal("(3)", audit.ImageCount);
+                var camera = audit.TheImages[0].AuditImage;
+                var gallery = audit.TheImages[1].AuditImage;
+                Assert.NotEqual(camera, gallery);
+
+                audit.TheImages[2].Selected = true;
+                audit.DeleteCommand.Execute(null);
+                PhoneSession.Wait(() => audit.ImageCount == "(2)", "the picture to be deleted");
+
+                audit.OnSaveAudit.Execute(null);
+                phone.WaitFor("Alert: Audit has created and Reference is AUD-000007");
+                var files = phone.Server.Services.GetRequiredService<Seed>().Files;
+                PhoneSession.Wait(() => files.Count(f => f.KeyValue == 7 && f.UploadId > 0) == 2, "the pictures to be linked");
+                Assert.Contains(files, f => f.KeyValue == 7 && f.StreamContent.SequenceEqual(camera));
+                Assert.Contains(files, f => f.KeyValue == 7 && f.StreamContent.SequenceEqual(gallery));
+
+                audit.OnSaveAudit.Execute(null);
+                phone.WaitFor("Alert: Audit AUD-000007 has been updated");
+            }
+        }
+    }
+}
