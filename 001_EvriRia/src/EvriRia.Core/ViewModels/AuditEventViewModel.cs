@@ -1702,7 +1702,7 @@ namespace EvriRia.Core.ViewModels
                             Config.BadgeUserId = resul.UserId;
                             theFilter.Status = resul.UserId;
                             theFilter.AuditDate = default(DateTime);
-                            theFilter.AuditId = resul.AuditTemplateId;
+                            theFilter.AuditId = resul.AuditTypeId;
                             theFilter.CanAccess = resul.CanAccess;
                             theFilter.SurveyTaskId = resul.SurveyTaskId;
 

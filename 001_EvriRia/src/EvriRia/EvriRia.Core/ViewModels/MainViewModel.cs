@@ -89,8 +89,11 @@ namespace EvriRia.Core.ViewModels
                         Auditee = s.UserName,
                         AuditTypeDescription = s.SurveyRuleName,
                         AuditReference = s.TemplateName,
+                        TemplateId = s.AuditTemplateId,
+                        TemplateName = s.TemplateName,
+                        Status = s.UserId,
                         AuditDate = new DateTime(),
-                        AuditId = s.AuditTemplateId,
+                        AuditId = s.AuditTypeId,
                         CanAccess = s.CanAccess,
                         SurveyTaskId = s.SurveyTaskId
                     };
