@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using EvriRia.Core.ViewModels;
+using EvriRia.ServerStub;
+using Microsoft.Extensions.DependencyInjection;
 using Ralvavex.RenroZo.Audit.Model;
 using Xunit;
 
@@ -30,6 +32,13 @@ namespace EvriRia.Tests
                     (daily.PassCount, daily.FailCount, daily.InProgressCount, daily.SubmitedCount, daily.PendingReviewCount, daily.CompletedCount, daily.TotalCount, daily.Goal));
                 Assert.Equal((2, 40), (summary.Monthly.TotalCount, summary.Monthly.Goal));
                 Assert.Equal(0, summary.LastMonthly.TotalCount);
+
+                var seed = phone.Server.Services.GetRequiredService<Seed>();
+                lock (seed)
+                    seed.Audits.Add(new StoredAudit { AuditId = 50, CustId = "ACME", Facility = "DAL1", TemplateId = 100, StatusId = 3, AuditResult = "F", AuditDate = DateTime.Now });
+                summary.RefreshCommand.Execute(null);
+                PhoneSession.Wait(() => summary.Daily.TotalCount == 3, "the refreshed counts");
+                Assert.Equal((2, 1), (summary.Daily.FailCount, summary.Daily.PendingReviewCount));
             }
         }
 

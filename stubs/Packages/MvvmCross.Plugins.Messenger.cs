@@ -57,15 +57,15 @@ namespace MvvmCross.Plugins.Messenger
 
         public MvxSubscriptionToken Subscribe<TMessage>(Action<TMessage> deliveryAction, MvxReference reference = MvxReference.Weak) where TMessage : MvxMessage
         {
-            return Add(deliveryAction, reference, message => deliveryAction((TMessage)message));
+            return Add<TMessage>(reference, message => deliveryAction((TMessage)message));
         }
 
         public MvxSubscriptionToken SubscribeOnMainThread<TMessage>(Action<TMessage> deliveryAction, MvxReference reference = MvxReference.Weak) where TMessage : MvxMessage
         {
-            return Add(deliveryAction, reference, message => Mvx.Resolve<IMvxMainThreadDispatcher>().RequestMainThreadAction(() => deliveryAction((TMessage)message)));
+            return Add<TMessage>(reference, message => Mvx.Resolve<IMvxMainThreadDispatcher>().RequestMainThreadAction(() => deliveryAction((TMessage)message)));
         }
 
-        private MvxSubscriptionToken Add<TMessage>(Action<TMessage> deliveryAction, MvxReference reference, Action<MvxMessage> deliver)
+        private MvxSubscriptionToken Add<TMessage>(MvxReference reference, Action<MvxMessage> deliver)
         {
             var token = new MvxSubscriptionToken(typeof(TMessage), deliver);
             var subscription = new Subscription
