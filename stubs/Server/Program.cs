@@ -214,6 +214,7 @@ namespace EvriRia.ServerStub
             SearchResponse Find(Filter filter, int userId)
             {
                 var userName = UserOf(userId).User.UserName;
+                bool Leads(AuditEvent a) => (a.Leaders ?? new List<Ralvavex.RenroZo.Audit.Model.AuditUser>()).Any(l => l.UserNameId == userName);
                 lock (data)
                 {
                     var rows = data.Audits.Where(a => a.CustId == filter.CustId && a.Facility == filter.Facility
@@ -221,13 +222,13 @@ namespace EvriRia.ServerStub
                             && (filter.StatusId == 0 || a.StatusId == filter.StatusId)
                             && (string.IsNullOrEmpty(filter.Result) || filter.Result == "A" || a.AuditResult == filter.Result)
                             && (!filter.Salted || a.Salted)
-                            && (!filter.FetchOnlyAsLeader || (a.Leaders ?? new List<Ralvavex.RenroZo.Audit.Model.AuditUser>()).Any(l => l.UserNameId == userName)))
+                            && (!filter.FetchOnlyAsLeader || Leads(a)))
                         .Select(a =>
                         {
                             var template = data.Templates.First(t => t.TemplateId == a.TemplateId);
                             var type = TypeOf(template.AuditTypeId);
                             var open = !template.IsConfidential || a.Auditor?.UserNameId == userName
-                                       || (a.Leaders ?? new List<Ralvavex.RenroZo.Audit.Model.AuditUser>()).Any(l => l.UserNameId == userName);
+                                       || Leads(a);
                             return new Filter
                             {
                                 AuditId = a.AuditId,
