@@ -21,6 +21,13 @@ namespace EvriRia.Tests
             audit.InvokeHideSubmit();
         }
 
+        // A scan of LP1001 makes its items' picker the audit's target.
+        private static void ScanTheFirstPicker(AuditEventViewModel audit)
+        {
+            audit.OnScan.Execute("LP1001");
+            PhoneSession.Wait(() => audit.AuditEvent.Auditee, "the target from the scan");
+        }
+
         [Fact]
         public void ANewAuditGoesFromTemplateToSubmitted()
         {
@@ -64,8 +71,7 @@ namespace EvriRia.Tests
                 Answer(audit, "Does the count match the system?", "Yes");
                 if (scanned)
                 {
-                    audit.OnScan.Execute("LP1001");
-                    PhoneSession.Wait(() => audit.AuditEvent.Auditee, "the target from the scan");
+                    ScanTheFirstPicker(audit);
                     audit.OnSubmitAudit.Execute(null);
                 }
                 else
@@ -113,8 +119,7 @@ namespace EvriRia.Tests
             using (var phone = new PhoneSession())
             {
                 var audit = phone.NewAudit("Inventory", "Cycle Count Daily");
-                audit.OnScan.Execute("LP1001");
-                PhoneSession.Wait(() => audit.AuditEvent.Auditee, "the target from the scan");
+                ScanTheFirstPicker(audit);
                 Answer(audit, "Is the location labeled?", "No");
                 audit.IsFailed = false;
                 Assert.True(audit.IsFailed);
@@ -130,8 +135,7 @@ namespace EvriRia.Tests
             using (var phone = new PhoneSession())
             {
                 var audit = phone.NewAudit("Inventory", "Cycle Count Daily");
-                audit.OnScan.Execute("LP1001");
-                PhoneSession.Wait(() => audit.AuditEvent.Auditee, "the target from the scan");
+                ScanTheFirstPicker(audit);
                 audit.OnTakePicture.Execute(1);
                 audit.OnTakePicture.Execute(2);
                 audit.OnTakePicture.Execute(1);
