@@ -1,6 +1,6 @@
 // The phone's part: what the Android layer (004_Code: Setup, the launcher activity, the presenter and
 // ErrorDisplayer) does to start the core, with the stand-ins of stubs/ for the device. It prints each view
-// model shown or closed, each dialog and each reported error.
+// model shown or closed, each dialog, each page opened in the browser and each reported error.
 // Run: EVRIRIA_SERVER=http://127.0.0.1:5080/ dotnet run --project example
 using System;
 using System.Collections.Generic;
@@ -16,6 +16,7 @@ using MvvmCross.Platform.Platform;
 using MvvmCross.Plugins.Json;
 using MvvmCross.Plugins.Messenger;
 using MvvmCross.Plugins.PictureChooser;
+using MvvmCross.Plugins.WebBrowser;
 
 namespace EvriRia.Example
 {
@@ -76,6 +77,7 @@ namespace EvriRia.Example
             Mvx.RegisterSingleton<IMvxJsonConverter>(new MvxJsonConverter());
             Mvx.RegisterSingleton<IUserInteraction>(new UserInteraction(console));
             Mvx.RegisterSingleton<IMvxDeviceInfo>(new MvxDeviceInfo());
+            Mvx.RegisterSingleton<IMvxWebBrowserTask>(new MvxWebBrowserTask(console));
             var photos = Path.Combine(AppContext.BaseDirectory, "Photos");
             Mvx.RegisterSingleton<IMvxPictureChooserTask>(new MvxPictureChooserTask(Path.Combine(photos, "camera.png"), Path.Combine(photos, "gallery.png")));
 

@@ -59,7 +59,7 @@ namespace EvriRia.Tests
             }
         }
 
-        // A refused save leaves the audit's type bare until it is saved, so each refusal starts a new audit.
+        // Each refusal starts a new audit.
         [Theory]
         [InlineData(false, "Alert: Please assign an Audit target to save the audit ")]
         [InlineData(true, "Alert: You have to answer all mandatory questions before you submit the audit")]
@@ -79,6 +79,40 @@ namespace EvriRia.Tests
                 phone.WaitFor(alert);
                 Assert.Equal(("In Progress", 0), (audit.AuditStatus, audit.AuditEvent.AuditId));
                 Assert.Same(audit, phone.Presenter.Current);
+            }
+        }
+
+        [Fact]
+        public void AfterARefusedSubmitAScanFillsTheTargetAndTheAuditSaves()
+        {
+            using (var phone = new PhoneSession())
+            {
+                var audit = phone.NewAudit("Inventory", "Cycle Count Daily");
+                audit.OnSubmitAudit.Execute(null);
+                phone.WaitFor("Alert: You have to answer all mandatory questions before you submit the audit");
+                ScanTheFirstPicker(audit);
+                Assert.Equal(new[] { "MAT-100", "MAT-200" }, audit.Details.Select(d => d.Material));
+                Answer(audit, "Is the location labeled?", "No");
+                audit.OnSaveAudit.Execute(null);
+                phone.WaitFor("Alert: Audit has created and Reference is AUD-000007");
+                Assert.DoesNotContain("Error:", phone.Said);
+                Assert.Equal("F", Stored(phone, 7).AuditResult);
+            }
+        }
+
+        [Theory]
+        [InlineData("Inventory", "Cycle Count Daily", "Browser: https://docs.example/cycle-count")]
+        [InlineData("Safety", "Forklift Walkaround", null)]
+        public void TheReferenceButtonOpensTheTemplatesDocument(string category, string template, string shown)
+        {
+            using (var phone = new PhoneSession())
+            {
+                var audit = phone.NewAudit(category, template);
+                audit.SelectReferenceURL.Execute(null);
+                if (shown == null)
+                    Assert.DoesNotContain("Browser:", phone.Said);
+                else
+                    Assert.Contains(shown, phone.Said);
             }
         }
 

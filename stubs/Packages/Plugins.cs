@@ -1,7 +1,8 @@
 // Stand-ins for device plugins that no registry here serves: MvvmCross PictureChooser (the camera and the
 // gallery hand back an image file's bytes), Chance UserInteraction (dialogs written to the console, confirms
 // answered yes), EShyMedia DeviceInfo (read from this machine), ModernHttpClient (hands on to HttpClientHandler),
-// Plugin.SimpleAudioPlayer and Plugin.MediaManager (sound devices that play nothing).
+// Plugin.SimpleAudioPlayer and Plugin.MediaManager (sound devices that play nothing), MvvmCross WebBrowser (the
+// phone's browser: the page's address written to the console).
 using System;
 using System.IO;
 using System.Threading.Tasks;
@@ -43,6 +44,29 @@ namespace MvvmCross.Plugins.PictureChooser
             }
             using (var stream = File.OpenRead(file))
                 pictureAvailable(stream);
+        }
+    }
+}
+
+namespace MvvmCross.Plugins.WebBrowser
+{
+    public interface IMvxWebBrowserTask
+    {
+        void ShowWebPage(string url);
+    }
+
+    public class MvxWebBrowserTask : IMvxWebBrowserTask
+    {
+        private readonly TextWriter _console;
+
+        public MvxWebBrowserTask(TextWriter console)
+        {
+            _console = console;
+        }
+
+        public void ShowWebPage(string url)
+        {
+            _console.WriteLine("Browser: " + url);
         }
     }
 }

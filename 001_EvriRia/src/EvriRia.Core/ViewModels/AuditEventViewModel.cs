@@ -15,6 +15,7 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Text.RegularExpressions;
 using MvvmCross.Plugins.PictureChooser;
+using MvvmCross.Plugins.WebBrowser;
 using System.Reflection;
 using Plugin.SimpleAudioPlayer;
 using EvriRia.Core.Services;
@@ -775,6 +776,8 @@ namespace EvriRia.Core.ViewModels
         }
         private void OpenReferenceURL()
         {         
+            if (_auditevent.ReferenceUrl != "NA")
+                Mvx.Resolve<IMvxWebBrowserTask>().ShowWebPage(_auditevent.ReferenceUrl);
         }
         private bool CheckIfAuditFailed()
         {
@@ -1535,6 +1538,7 @@ namespace EvriRia.Core.ViewModels
         private void SaveAuditEvent(List<UploadFileDetails> uploaddata = null, bool draftmode = true)
         {
             IsBusy = true;
+            var loadedType = _auditevent.Type;
             if (CheckIfAuditFailed())
             {
                 _auditevent.AuditResult = "F";
@@ -1574,6 +1578,7 @@ namespace EvriRia.Core.ViewModels
 
             if (!ValidateAudit(draftmode))
             {
+                _auditevent.Type = loadedType;
                 return;
             }
             _auditevent.EndTime = GetCurrentCentralTime();
