@@ -91,6 +91,7 @@ namespace EvriRia.Tests
                 audit.OnSubmitAudit.Execute(null);
                 phone.WaitFor("Alert: You have to answer all mandatory questions before you submit the audit");
                 ScanTheFirstPicker(audit);
+                PhoneSession.Wait(() => audit.Details.Count, "the scanned details");
                 Assert.Equal(new[] { "MAT-100", "MAT-200" }, audit.Details.Select(d => d.Material));
                 Answer(audit, "Is the location labeled?", "No");
                 audit.OnSaveAudit.Execute(null);
