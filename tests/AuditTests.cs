@@ -1,7 +1,12 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using EvriRia.Core.Models;
 using EvriRia.Core.ViewModels;
 using EvriRia.ServerStub;
+using MvvmCross.Platform;
+using MvvmCross.Plugins.Messenger;
+using Ralvavex.RenroZo.Audit.Model;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
@@ -44,6 +49,9 @@ namespace EvriRia.Tests
                 Assert.Equal(new[] { "Alan Park (E1001)", "Beth Cole (E1002)", "Carl Diaz (E1003)" }, targets.AuditTargets.Select(t => t.Name));
                 targets.SearchText = "beth";
                 Assert.Equal(new[] { "Beth Cole (E1002)" }, targets.AuditTargets.Select(t => t.Name));
+                targets.SearchText = "";
+                Assert.Equal(3, targets.AuditTargets.Count);
+                targets.SearchText = "beth";
                 targets.ItemSelectedCommand.Execute(targets.AuditTargets[0]);
                 Assert.Same(audit, phone.Shown<AuditEventViewModel>());
                 Assert.Equal("Beth Cole", audit.AuditEvent.Auditee.Single().Name);
@@ -148,14 +156,23 @@ namespace EvriRia.Tests
             }
         }
 
-        [Fact]
-        public void AWrongPassFailAnswerFailsTheAudit()
+        // A wrong pass/fail answer, or an item with an expected carton type and no actual one.
+        [Theory]
+        [InlineData("LP1001", "No")]
+        [InlineData("LP3003", "Yes")]
+        public void AWrongPassFailAnswerOrAMissingCartonTypeFailsTheAudit(string plate, string labeled)
         {
             using (var phone = new PhoneSession())
             {
+                var seed = phone.Server.Services.GetRequiredService<Seed>();
+                seed.AuditTypes.Single(t => t.TypeId == 10).Fields.Add(new Field { TypeId = 10, Name = "ActualCartonType", DisplayName = "Actual Carton", IsIncluded = true });
+                seed.Items.Add(new ItemRow { CustId = "ACME", Facility = "DAL1", LicensePlate = "LP3003", Material = "MAT-400", ExpectedCartonType = "BOX", NameId = "E1002", UserName = "Beth Cole" });
                 var audit = phone.NewAudit("Inventory", "Cycle Count Daily");
-                ScanTheFirstPicker(audit);
-                Answer(audit, "Is the location labeled?", "No");
+                audit.OnScan.Execute(plate);
+                PhoneSession.Wait(() => audit.AuditEvent.Auditee, "the target from the scan");
+                PhoneSession.Wait(() => audit.Details.Count, "the scanned details");
+                Answer(audit, "Does the count match the system?", "Yes");
+                Answer(audit, "Is the location labeled?", labeled);
                 audit.IsFailed = false;
                 Assert.True(audit.IsFailed);
                 audit.OnSaveAudit.Execute(null);
@@ -192,6 +209,93 @@ namespace EvriRia.Tests
 
                 audit.OnSaveAudit.Execute(null);
                 phone.WaitFor("Alert: Audit AUD-000007 has been updated");
+            }
+        }
+
+        [Fact]
+        public void SearchTypedBeforeTheTargetsArriveKeepsTheLookupWorking()
+        {
+            using (var phone = new PhoneSession())
+            {
+                phone.Login();
+                var targets = phone.Show<TargetLookupViewModel>();
+                targets.SearchText = "beth";
+                PhoneSession.Wait(() => targets.AuditTargets?.Count == 3, "the targets");
+            }
+        }
+
+        [Fact]
+        public void AnAcceptedItemMessageIsHandledLongAfterTheStart()
+        {
+            using (var phone = new PhoneSession())
+            {
+                var audit = phone.NewAudit("Inventory", "Cycle Count Daily");
+                ScanTheFirstPicker(audit);
+                PhoneSession.Wait(() => audit.Details.Count, "the scanned details");
+                var raised = 0;
+                audit.PropertyChanged += (sender, e) => raised += e.PropertyName == "Details" ? 1 : 0;
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+                Mvx.Resolve<IMvxMessenger>().Publish(new KittenAcceptedMessage(this, audit.Details[0]));
+                Assert.Equal(new[] { "MAT-200" }, audit.Details.Select(d => d.Material));
+                Assert.Equal(2, raised);
+            }
+        }
+
+        [Fact]
+        public void ASavedNewAuditKeepsItsLoadedTypeForTheBindings()
+        {
+            using (var phone = new PhoneSession())
+            {
+                var audit = phone.NewAudit("Inventory", "Cycle Count Daily");
+                ScanTheFirstPicker(audit);
+                PhoneSession.Wait(() => audit.Details.Count, "the scanned details");
+                var read = new List<string>();
+                audit.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName != "ShouldHideBarCode" || audit.AuditEvent.AuditId == 0)
+                        return;
+                    try { read.Add(audit.ShouldHideBarCode.ToString()); }
+                    catch (Exception ex) { read.Add(ex.GetType().Name); }
+                };
+                audit.OnSaveAudit.Execute(null);
+                phone.WaitFor("Alert: Audit has created and Reference is AUD-000007");
+                PhoneSession.Wait(() => read.Count >= 2, "the type to be read after the save");
+                Assert.All(read, value => Assert.Equal("False", value));
+            }
+        }
+
+        [Fact]
+        public void AFailedPictureUploadKeepsThePicturesAndTheAuditOpen()
+        {
+            using (var phone = new PhoneSession())
+            {
+                var audit = phone.NewAudit("Inventory", "Cycle Count Daily");
+                ScanTheFirstPicker(audit);
+                Answer(audit, "Does the count match the system?", "Yes");
+                Answer(audit, "Is the location labeled?", "Yes");
+                audit.OnTakePicture.Execute(1);
+                phone.Server.StopAsync().Wait();
+                audit.OnSubmitAudit.Execute(null);
+                phone.WaitFor("Alert: Saving this audit has failed");
+                Assert.Equal((1, 1, false, "In Progress"), (audit.TheRawImageBytes.Count, audit.TheImages.Count, audit.IsBusy, audit.AuditStatus));
+            }
+        }
+
+        [Fact]
+        public void APictureTakenBeforeARefusedSaveIsSavedWithTheAudit()
+        {
+            using (var phone = new PhoneSession())
+            {
+                var audit = phone.NewAudit("Inventory", "Cycle Count Daily");
+                audit.OnTakePicture.Execute(1);
+                audit.OnSaveAudit.Execute(null);
+                phone.WaitFor("Alert: Please assign an Audit target to save the audit ");
+                ScanTheFirstPicker(audit);
+                audit.OnSaveAudit.Execute(null);
+                phone.WaitFor("Alert: Audit has created and Reference is AUD-000007");
+                var files = phone.Server.Services.GetRequiredService<Seed>().Files;
+                PhoneSession.Wait(() => files.Any(f => f.KeyValue == 7 && f.UploadId > 0), "the picture to be linked");
             }
         }
     }

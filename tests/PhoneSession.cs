@@ -85,9 +85,9 @@ namespace EvriRia.Tests
         }
 
         // Home as HomeFragment shows it, then a category picked.
-        public SummaryViewModel OpenCategory(string category, out HomeViewModel home)
+        public SummaryViewModel OpenCategory(string category, out HomeViewModel home, string user = "jsmith", string password = "audit123")
         {
-            var shown = home = Login().Home;
+            var shown = home = Login(user, password).Home;
             Wait(() => shown.Categories, "the categories");
             home.ItemSelectedCommand.Execute(home.Categories.Single(c => c.AuditCategoryName == category));
             var summary = Shown<SummaryViewModel>();
@@ -96,9 +96,9 @@ namespace EvriRia.Tests
         }
 
         // A template picked from the category's templates, its questionnaire and audit type loaded.
-        public AuditEventViewModel NewAudit(string category, string template)
+        public AuditEventViewModel NewAudit(string category, string template, string user = "jsmith", string password = "audit123")
         {
-            OpenCategory(category, out var home).ShowTemplatesCommand.Execute(home.SelectedCategory.AuditCategoryId);
+            OpenCategory(category, out var home, user, password).ShowTemplatesCommand.Execute(home.SelectedCategory.AuditCategoryId);
             var audit = Shown<AuditViewModel>();
             var templates = Wait(() => audit.AvailableTemplates.Templates, "the templates");
             audit.AvailableTemplates.ItemSelectedCommand.Execute(templates.Single(t => t.TemplateName == template));

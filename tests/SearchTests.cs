@@ -88,5 +88,25 @@ namespace EvriRia.Tests
                 Assert.Equal(new byte[] { 1, 2, 3 }, reopened.SignatureBytes);
             }
         }
+
+        [Fact]
+        public void AReviewThatCannotBeSavedLeavesTheAuditSubmitted()
+        {
+            using (var phone = new PhoneSession())
+            {
+                var search = Search(phone);
+                search.AuditRef = "AUD-000001";
+                search.SearchCommand.Execute(null);
+                var audit = Open(phone, phone.Shown<AuditSearchResultViewModel>(), "AUD-000001");
+                audit.EmployeeComment.ReviewComment = "Counted with me";
+                audit.SupervisorComment.ReviewComment = "Good count";
+                audit.SignatureBytes = new byte[] { 1, 2, 3 };
+                phone.Server.StopAsync().Wait();
+                audit.SubmitReview.Execute(null);
+                phone.WaitFor("Alert: Saving this audit has failed");
+                Assert.DoesNotContain("Audit completed with review", phone.Said);
+                Assert.Equal("Submitted", audit.AuditStatus);
+            }
+        }
     }
 }

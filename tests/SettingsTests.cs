@@ -1,4 +1,6 @@
 using System.Linq;
+using EvriRia.ServerStub;
+using Microsoft.Extensions.DependencyInjection;
 using EvriRia.Core.Models;
 using EvriRia.Core.Services;
 using EvriRia.Core.ViewModels;
@@ -76,6 +78,41 @@ namespace EvriRia.Tests
                 Assert.DoesNotContain("Preference updated", phone.Said);
                 Assert.Same(settings, phone.Presenter.Current);
                 Assert.Equal("DAL1", Mvx.Resolve<IUserContextService>().CurrentFacility.Value);
+            }
+        }
+
+        [Fact]
+        public void ASaveThatFailsIsReportedAndNotShownAsUpdated()
+        {
+            using (var phone = new PhoneSession())
+            {
+                phone.Login().ShowProfile();
+                var settings = phone.Shown<SettingsViewModel>();
+                phone.Server.StopAsync().Wait();
+                settings.OnSaveSetting.Execute(null);
+                phone.WaitFor("Error: Ooops!!!! Something went wrong.");
+                Assert.DoesNotContain("Preference updated", phone.Said);
+            }
+        }
+
+        [Fact]
+        public void ACustomerWithoutFacilitiesListsNoneAndIsNotLeftBusy()
+        {
+            using (var phone = new PhoneSession())
+            {
+                var seed = phone.Server.Services.GetRequiredService<Seed>();
+                seed.Customers.Add(new Customer { CustId = "INITECH", Name = "Initech", EnvironmentName = "SYNAPSE3", IsActive = true });
+                seed.Users.Single(u => u.User.UserName == "jsmith").CustIds.Add("INITECH");
+                phone.Login().ShowProfile();
+                var settings = phone.Shown<SettingsViewModel>();
+                settings.OnCustChange.Execute(null);
+                var customers = phone.Shown<CustomerLookupViewModel>();
+                customers.ItemSelectedCommand.Execute(customers.Customers.Single(c => c.CustId == "INITECH"));
+                phone.Shown<SettingsViewModel>();
+                settings.FacilityChangeCommand.Execute(null);
+                var facilities = phone.Shown<FacilityLookupViewModel>();
+                PhoneSession.Wait(() => !facilities.IsBusy, "the facilities to load");
+                Assert.Empty(facilities.Facilities);
             }
         }
     }

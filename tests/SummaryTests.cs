@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using EvriRia.Core.Services;
 using EvriRia.Core.ViewModels;
 using EvriRia.ServerStub;
 using Microsoft.Extensions.DependencyInjection;
@@ -31,6 +32,7 @@ namespace EvriRia.Tests
                 Assert.Equal((1, 1, 1, 1, 0, 0, 2, 2),
                     (daily.PassCount, daily.FailCount, daily.InProgressCount, daily.SubmitedCount, daily.PendingReviewCount, daily.CompletedCount, daily.TotalCount, daily.Goal));
                 Assert.Equal((2, 40), (summary.Monthly.TotalCount, summary.Monthly.Goal));
+                Assert.Equal(DateTime.Today.StartOfWeek(DayOfWeek.Sunday), DateTimeExtensions.FirstDayOfCurrentWeek());
                 Assert.Equal(0, summary.LastMonthly.TotalCount);
 
                 var seed = phone.Server.Services.GetRequiredService<Seed>();
@@ -75,6 +77,23 @@ namespace EvriRia.Tests
                 audit.AvailableTemplates.ItemSelectedCommand.Execute(templates[0]);
                 var auditEvent = phone.Shown<AuditEventViewModel>();
                 Assert.Equal(100, auditEvent.AuditEvent.TemplateId);
+            }
+        }
+
+        [Fact]
+        public void ARefreshOrNotificationsWithoutTheServerKeepWhatHomeShows()
+        {
+            using (var phone = new PhoneSession())
+            {
+                var main = phone.Login();
+                var home = main.Home;
+                PhoneSession.Wait(() => home.BadgeCount, "the survey badge");
+                phone.Server.StopAsync().Wait();
+                home.RefreshCommand.Execute(null);
+                PhoneSession.Wait(() => AuditBaseViewModel.BadgeCount == 0, "the refresh to fail");
+                Assert.Equal(3, home.Categories.Count);
+                main.ShowNotification();
+                Assert.Equal(2, phone.Shown<AuditSearchResultViewModel>().Items.Count);
             }
         }
     }

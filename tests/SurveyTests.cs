@@ -73,5 +73,34 @@ namespace EvriRia.Tests
                 Assert.Equal(12, OpenTask(phone, listed, "Carl Diaz").AuditEvent.Type.TypeId);
             }
         }
+
+        [Fact]
+        public void NotificationsListTheTasksAsTheServerHasThemNow()
+        {
+            using (var phone = new PhoneSession())
+            {
+                var main = SurveyMode(phone);
+                var seed = phone.Server.Services.GetRequiredService<Seed>();
+                lock (seed)
+                    seed.Audits.Add(new StoredAudit { AuditId = 60, CustId = "ACME", Facility = "DAL1", TemplateId = 103, SurveyTaskId = 1, StatusId = 4 });
+                main.ShowNotification();
+                Assert.Equal(new[] { "Carl Diaz" }, phone.Shown<AuditSearchResultViewModel>().Items.Select(i => i.Auditee));
+            }
+        }
+
+        [Fact]
+        public void ASupervisorWithoutTasksSeesAnEmptyTargetListAndCanSearchIt()
+        {
+            using (var phone = new PhoneSession())
+            {
+                Config.CategoryTypenName = "Survey";
+                var survey = phone.NewAudit("New Hire", "30 Day Check-in", "kbrown", "audit456");
+                survey.SelectTarget.Execute(null);
+                var targets = phone.Shown<TargetLookupViewModel>();
+                Assert.Empty(PhoneSession.Wait(() => targets.AuditTargets, "the targets"));
+                targets.SearchText = "cole";
+                Assert.Empty(targets.AuditTargets);
+            }
+        }
     }
 }

@@ -81,6 +81,7 @@ namespace EvriRia.Core.ViewModels
         }
 
         private MvxSubscriptionToken Token { get; set; }
+        private MvxSubscriptionToken KittenToken { get; set; }
         private void OnMessage(AuditEventMessage obj)
         {
             if (obj.MessageType == MessageType.VerifyAuditResult)
@@ -463,7 +464,7 @@ namespace EvriRia.Core.ViewModels
         {
             _messenger = Mvx.Resolve<IMvxMessenger>();
             App.Pub.OnChange += P_OnChange;
-            _messenger.Subscribe<KittenAcceptedMessage>((message) =>
+            KittenToken = _messenger.Subscribe<KittenAcceptedMessage>((message) =>
             {
                 KittenAcceptedCommand.Execute(message.Kitten);
                 if (Details != null && Details.Count > 0)
@@ -806,7 +807,7 @@ namespace EvriRia.Core.ViewModels
                         {
                             return true;
                         }
-                        if (isActialCTIncluded && !string.IsNullOrEmpty(d.ExpectedCartonType) && !(d.ActualCartonType.ToUpper().Equals(d.ExpectedCartonType.ToUpper())))
+                        if (isActialCTIncluded && !string.IsNullOrEmpty(d.ExpectedCartonType) && !string.Equals(d.ActualCartonType?.ToUpper(), d.ExpectedCartonType.ToUpper()))
                         {
                             return true;
                         }
@@ -1436,6 +1437,11 @@ namespace EvriRia.Core.ViewModels
                     await Auditservice.UpdateAuditReviewComment(reviewd)
                         .ContinueWith((response) =>
                         {
+                            if (response.IsFaulted || response.Result == null)
+                            {
+                                AuditBaseViewModel.Alert(this, "Saving this audit has failed");
+                                return;
+                            }
                             _auditevent.StatusId = 4;
                             SaveAuditEvent(null, false);
                             AuditBaseViewModel.Alert(this, "Audit completed with review");
@@ -1520,11 +1526,16 @@ namespace EvriRia.Core.ViewModels
                 Auditservice.UploadAuditImages(TheRawImageBytes)
                 .ContinueWith((response) =>
                    {
-                       var result = response?.Result;
-                       TheRawImageBytes.Clear();
+                       var result = response.IsFaulted ? null : response.Result;
                        if (result != null && result.Count > 0)
                        {
                            SaveAuditEvent(result, savedraft);
+                       }
+                       else
+                       {
+                           IsBusy = false;
+                           _auditevent.StatusId = 1;
+                           AuditBaseViewModel.Alert(this, "Saving this audit has failed");
                        }
 
                    });
@@ -1599,6 +1610,7 @@ namespace EvriRia.Core.ViewModels
                 .ContinueWith((response) =>
                    {
                        IsBusy = false;
+                       _auditevent.Type = loadedType;
                        if (response?.Result != null)
                        {
                            if (EvriRia.Core.Services.Config.CategoryTypenName == "Survey")
@@ -1655,6 +1667,7 @@ namespace EvriRia.Core.ViewModels
                                    upload.FileType = "image/jpeg";
                                }
                                Auditservice.UpdateImageUploadDetails(uploaddata);
+                               TheRawImageBytes.Clear();
                            }
 
                            if (_auditevent.StatusId >= 2)
@@ -1688,7 +1701,7 @@ namespace EvriRia.Core.ViewModels
                 Auditservice.GetTaskForUser(theTask)
                     .ContinueWith(response =>
                     {
-                        if (response?.Result == null)
+                        if (response.IsFaulted || response.Result == null)
                         {
                             AuditBaseViewModel.BadgeCount = 0;
                             return;

@@ -236,6 +236,7 @@ namespace EvriRia.Droid.Fragments
             }
 
             timer.Interval = 2000;
+            timer.Elapsed -= Timer_Elapsed;
             timer.Elapsed += Timer_Elapsed;
             timer.Enabled = true;
             return view;
@@ -243,7 +244,7 @@ namespace EvriRia.Droid.Fragments
 
         private void Timer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            Activity.RunOnUiThread(() => 
+            Activity?.RunOnUiThread(() => 
             {
                 var vm1 = ViewModel;
                 if (vm1 != null)
@@ -272,6 +273,12 @@ namespace EvriRia.Droid.Fragments
         public override void OnResume()
         {
             base.OnResume();
+        }
+
+        public override void OnDestroyView()
+        {
+            timer.Stop();
+            base.OnDestroyView();
         }
         public override string UniqueImmutableCacheTag => "AuditEvent";
 

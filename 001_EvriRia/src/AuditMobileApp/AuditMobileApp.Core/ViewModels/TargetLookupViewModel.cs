@@ -38,10 +38,14 @@ namespace EvriRia.Core.ViewModels
 			set
 			{
 				_searchtext = value;
+				var targets = (List<AuditUser>)Usercontext.GetSessionData(Config.Custfacilityemployees) ?? new List<AuditUser>();
 				if (!string.IsNullOrEmpty(_searchtext))
 				{
-					var targets = (List<AuditUser>)Usercontext.GetSessionData(Config.Custfacilityemployees);
 					_audittargets = new List<AuditUser>(targets.Where(x => !string.IsNullOrEmpty(x.Name) && x.Name.ToUpper().Contains(_searchtext.ToUpper())));
+				}
+				else
+				{
+					_audittargets = targets;
 				}
 				RaisePropertyChanged(() => SearchText);
 				RaisePropertyChanged(() => AuditTargets);
@@ -92,17 +96,18 @@ namespace EvriRia.Core.ViewModels
 					Auditservice.GetTaskForUser(t).ContinueWith(response =>
 					{
 						if (response?.Result == null) return;
-						var tasklist = response.Result.OrderBy(X => X.UserName).ToList();
+						var tasklist = response.Result.OrderBy(X => X.UserName).Select(x => new AuditUser { Name = x.UserName, UserNameId = x.UserId }).ToList();
 						if (tasklist != null)
 						{
 							foreach (var item in tasklist)
 							{
-								if (item.UserId != null)
+								if (item.UserNameId != null)
 								{
-									item.UserName = item.UserName + " (" + item.UserId + ")";
+									item.Name = item.Name + " (" + item.UserNameId + ")";
 								}
 							}
 						}
+						AuditTargets = tasklist;
 						Usercontext.SetSessionData(Config.Custfacilityemployees, tasklist);
 					});
 				}

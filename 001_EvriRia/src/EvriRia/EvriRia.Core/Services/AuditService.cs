@@ -301,7 +301,7 @@ namespace EvriRia.Core.Services
             if (result == "'null'" || result == "null" || string.IsNullOrEmpty(result))
             {
                 SendMessage(EvriRia.Core.Messages.MessageType.InvalidSession);
-                return null;
+                return "null"; // deserializes to null for the caller
             }
             return result;
         }

@@ -44,7 +44,7 @@ namespace EvriRia.Core.Services
 
         public static DateTime FirstDayOfCurrentWeek()
         {
-            return DateTime.Today.AddDays(-1);
+            return DateTime.Today.AddDays(-(int)DateTime.Today.DayOfWeek);
         }
 
 

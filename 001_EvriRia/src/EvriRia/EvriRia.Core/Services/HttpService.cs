@@ -21,6 +21,10 @@ namespace EvriRia.Core.Services
         {
             using (var client = new HttpClient(new NativeMessageHandler()))
             {
+                foreach (var header in DefaultHeader)
+                {
+                    client.DefaultRequestHeaders.Add(header.Key, header.Value);
+                }
                 var jsoncontent = Newtonsoft.Json.JsonConvert.SerializeObject(content);
                 var baseUrl = Config.BaseUrl + url;
                 var httpContent = new StringContent(jsoncontent, Encoding.UTF8, "application/json");

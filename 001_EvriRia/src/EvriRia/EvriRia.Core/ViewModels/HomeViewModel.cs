@@ -138,7 +138,7 @@ namespace EvriRia.Core.ViewModels
         {
             await Auditservice.GetCategories(Usercontext.CurrentCustomer?.CustId, Usercontext.LoginStatus.User.UserId, "All").ContinueWith((result) =>
             {
-                if (result?.Result == null)
+                if (result.IsFaulted || result.Result == null)
                 {
                     return;
                 }
@@ -154,7 +154,7 @@ namespace EvriRia.Core.ViewModels
 
             await Auditservice.GetTaskForUser(tsk).ContinueWith((response) =>
             {
-                if (response?.Result == null)
+                if (response.IsFaulted || response.Result == null)
                 {
                     AuditBaseViewModel.BadgeCount = 0;
                     return;

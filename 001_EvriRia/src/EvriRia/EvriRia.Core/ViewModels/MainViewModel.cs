@@ -60,12 +60,12 @@ namespace EvriRia.Core.ViewModels
 
         public async void ShowNotification()
         {
-            GetCategories();
+            await GetCategories();
             this.ShowViewModel<AuditSearchResultViewModel>(new AuditEventParam { Param = AuditBaseViewModel.BadgeFilter });
         }
 
 
-        private async void GetCategories()
+        private async System.Threading.Tasks.Task GetCategories()
         {
             var tsk = new UserTask
             {
@@ -76,7 +76,7 @@ namespace EvriRia.Core.ViewModels
 
             await Auditservice.GetTaskForUser(tsk).ContinueWith((response) =>
             {
-                if (response?.Result == null)
+                if (response.IsFaulted || response.Result == null)
                 {
                     AuditBaseViewModel.BadgeCount = 0;
                     return;

@@ -214,6 +214,11 @@ namespace EvriRia.Core.ViewModels
                 await this.Auditservice.UpdateUserPreference(pref)
                     .ContinueWith((response) =>
                     {
+                        if (response.Result == null)
+                        {
+                            IsBusy = false;
+                            return;
+                        }
                         Usercontext.CurrentCustomer = cust;
                         Usercontext.CurrentFacility = new ValueDescription
                         {

@@ -60,6 +60,7 @@ namespace EvriRia.Core.ViewModels
             try
             {
                 List<ValueDescription> facility = await Auditservice.PopulateCustomerFacility(Usercontext.LoginStatus.User.UserId, customer.CustId);
+                IsBusy = false;
                 if (facility == null)
                     return;
 
@@ -70,7 +71,6 @@ namespace EvriRia.Core.ViewModels
                         Facilities.Add(faclilities);
                     }
                     SelectedFacility = Facilities[0];
-                    IsBusy = false;
                 }
             }
             catch (Exception ex)

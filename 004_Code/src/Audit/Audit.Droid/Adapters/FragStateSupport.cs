@@ -34,7 +34,8 @@ namespace EvriRia.Droid.Adapters
 
             if (urls != null)
             {
-                _count = _count + urls.Count;
+                // each raw picture is among the images too, and GetItem shows the images
+                _count = urls.Count;
             }
         }
 
