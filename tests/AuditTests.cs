@@ -26,11 +26,12 @@ namespace EvriRia.Tests
             audit.InvokeHideSubmit();
         }
 
-        // A scan of LP1001 makes its items' picker the audit's target.
+        // A scan of LP1001 makes its items' picker the audit's target, then fills the details.
         private static void ScanTheFirstPicker(AuditEventViewModel audit)
         {
             audit.OnScan.Execute("LP1001");
             PhoneSession.Wait(() => audit.AuditEvent.Auditee, "the target from the scan");
+            PhoneSession.Wait(() => audit.Details.Count, "the scanned details");
         }
 
         [Fact]
@@ -99,7 +100,6 @@ namespace EvriRia.Tests
                 audit.OnSubmitAudit.Execute(null);
                 phone.WaitFor("Alert: You have to answer all mandatory questions before you submit the audit");
                 ScanTheFirstPicker(audit);
-                PhoneSession.Wait(() => audit.Details.Count, "the scanned details");
                 Assert.Equal(new[] { "MAT-100", "MAT-200" }, audit.Details.Select(d => d.Material));
                 Answer(audit, "Is the location labeled?", "No");
                 audit.OnSaveAudit.Execute(null);
@@ -231,7 +231,6 @@ namespace EvriRia.Tests
             {
                 var audit = phone.NewAudit("Inventory", "Cycle Count Daily");
                 ScanTheFirstPicker(audit);
-                PhoneSession.Wait(() => audit.Details.Count, "the scanned details");
                 var raised = 0;
                 audit.PropertyChanged += (sender, e) => raised += e.PropertyName == "Details" ? 1 : 0;
                 GC.Collect();
@@ -249,7 +248,6 @@ namespace EvriRia.Tests
             {
                 var audit = phone.NewAudit("Inventory", "Cycle Count Daily");
                 ScanTheFirstPicker(audit);
-                PhoneSession.Wait(() => audit.Details.Count, "the scanned details");
                 var read = new List<string>();
                 audit.PropertyChanged += (sender, e) =>
                 {
