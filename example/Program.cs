@@ -1,4 +1,4 @@
-// The phone's part: what the Android layer (004_Code: Setup, the launcher activity, the presenter and
+// The phone's part: what the Android layer (EvriRia.Droid: Setup, the launcher activity, the presenter and
 // ErrorDisplayer) does to start the core, with the stand-ins of stubs/ for the device. It prints each view
 // model shown or closed, each dialog, each page opened in the browser and each reported error.
 // Run: EVRIRIA_SERVER=http://127.0.0.1:5080/ dotnet run --project example

@@ -1,6 +1,6 @@
 // Stand-in for MvvmCross (Platform, IoC, Core.ViewModels, Core.Views, Platform.Core, Platform.Platform,
 // Platform.Converters), which no registry here serves: the IoC, the application, view models, commands
-// and navigation handed to the presenter that the platform registers. Written from the callers in 001_EvriRia.
+// and navigation handed to the presenter that the platform registers. Written from the callers in EvriRia.Core.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
