@@ -235,7 +235,7 @@ namespace EvriRia.Tests
                 audit.PropertyChanged += (sender, e) => raised += e.PropertyName == "Details" ? 1 : 0;
                 GC.Collect();
                 GC.WaitForPendingFinalizers();
-                Mvx.Resolve<IMvxMessenger>().Publish(new KittenAcceptedMessage(this, audit.Details[0]));
+                Mvx.Resolve<IMvxMessenger>().Publish(new ItemAcceptedMessage(this, audit.Details[0]));
                 Assert.Equal(new[] { "MAT-200" }, audit.Details.Select(d => d.Material));
                 Assert.Equal(2, raised);
             }

@@ -68,7 +68,7 @@ namespace EvriRia.Core.ViewModels
         private AuditComment _employeecomment = new AuditComment();
         private AuditComment _supervisorcomment = new AuditComment();
         private MvxCommand _onsave;
-        private MvxCommand<Detail> _kittenAcceptedCommand;
+        private MvxCommand<Detail> _itemAcceptedCommand;
         private MvxCommand _submitreview;
         private string imagePrefix;
 
@@ -81,7 +81,7 @@ namespace EvriRia.Core.ViewModels
         }
 
         private MvxSubscriptionToken Token { get; set; }
-        private MvxSubscriptionToken KittenToken { get; set; }
+        private MvxSubscriptionToken ItemToken { get; set; }
         private void OnMessage(AuditEventMessage obj)
         {
             if (obj.MessageType == MessageType.VerifyAuditResult)
@@ -464,13 +464,13 @@ namespace EvriRia.Core.ViewModels
         {
             _messenger = Mvx.Resolve<IMvxMessenger>();
             App.Pub.OnChange += P_OnChange;
-            KittenToken = _messenger.Subscribe<KittenAcceptedMessage>((message) =>
+            ItemToken = _messenger.Subscribe<ItemAcceptedMessage>((message) =>
             {
-                KittenAcceptedCommand.Execute(message.Kitten);
+                ItemAcceptedCommand.Execute(message.Item);
                 if (Details != null && Details.Count > 0)
                 {
                     var existingItem =
-                        Details.Where(X => X.Material == message.Kitten.Material).FirstOrDefault();
+                        Details.Where(X => X.Material == message.Item.Material).FirstOrDefault();
                     if (existingItem != null)
                     {
                         Details.Remove(existingItem);
@@ -1296,14 +1296,14 @@ namespace EvriRia.Core.ViewModels
             }
         }
 
-        public ICommand KittenAcceptedCommand
+        public ICommand ItemAcceptedCommand
         {
             get
             {
-                _kittenAcceptedCommand = _kittenAcceptedCommand ?? new MvxCommand<Detail>((kitten) =>
+                _itemAcceptedCommand = _itemAcceptedCommand ?? new MvxCommand<Detail>((item) =>
                 {
                 });
-                return _kittenAcceptedCommand;
+                return _itemAcceptedCommand;
             }
         }
 

@@ -15,15 +15,15 @@ namespace EvriRia.Core.ViewModels
         }
     }
     
-    public class KittenAcceptedMessage : MvxMessage
+    public class ItemAcceptedMessage : MvxMessage
     {
-        public KittenAcceptedMessage(object sender, object item)
+        public ItemAcceptedMessage(object sender, object item)
             : base(sender)
         {
-            Kitten = (Detail)item;
-            App.Pub.Raise(Kitten);
+            Item = (Detail)item;
+            App.Pub.Raise(Item);
         }
 
-        public Detail Kitten { get; set; }
+        public Detail Item { get; set; }
     }
 }
