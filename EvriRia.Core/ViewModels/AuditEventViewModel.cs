@@ -76,7 +76,7 @@ namespace EvriRia.Core.ViewModels
         {
             get
             {
-                return _auditevent.StatusId == 1;
+                return _auditevent.StatusId == (int)AuditEventStatus.InProgress;
             }
         }
 
@@ -198,13 +198,13 @@ namespace EvriRia.Core.ViewModels
             {
                 switch (AuditEvent.StatusId)
                 {
-                    case 1:
+                    case (int)AuditEventStatus.InProgress:
                         return "In Progress";
-                    case 2:
+                    case (int)AuditEventStatus.Submitted:
                         return "Submitted";
-                    case 3:
+                    case (int)AuditEventStatus.InReview:
                         return "In Review";
-                    case 4:
+                    case (int)AuditEventStatus.Completed:
                         return "Completed";
                     default:
                         return "In Progress";
@@ -214,13 +214,13 @@ namespace EvriRia.Core.ViewModels
 
         public bool HideReview
         {
-            get { return !Usercontext.CanPerformReview() || !(_auditevent.StatusId > 1); }
+            get { return !Usercontext.CanPerformReview() || !(_auditevent.StatusId > (int)AuditEventStatus.InProgress); }
         }
         public bool HideSubmit
         {
             get
             {
-                if (_auditevent.StatusId > 1)
+                if (_auditevent.StatusId > (int)AuditEventStatus.InProgress)
                 {
                     return true;
                 }
@@ -237,7 +237,7 @@ namespace EvriRia.Core.ViewModels
         {
             get
             {
-                return _auditevent.StatusId > 1;
+                return _auditevent.StatusId > (int)AuditEventStatus.InProgress;
             }
             set { _auditlocked = value; }
         }
@@ -246,7 +246,7 @@ namespace EvriRia.Core.ViewModels
         {
             get
             {
-                return _auditevent.StatusId <= 1;
+                return _auditevent.StatusId <= (int)AuditEventStatus.InProgress;
             }
             set { _enabled = value; }
         }
@@ -261,7 +261,7 @@ namespace EvriRia.Core.ViewModels
             }
             set
             {
-                if (_auditevent.StatusId != 1)
+                if (_auditevent.StatusId != (int)AuditEventStatus.InProgress)
                     return;
                 if (CheckIfAuditFailed())
                 {
@@ -280,7 +280,7 @@ namespace EvriRia.Core.ViewModels
         {
             get
             {
-                return _auditevent.StatusId == 4;
+                return _auditevent.StatusId == (int)AuditEventStatus.Completed;
             }
             set { _completed = value; }
         }
@@ -289,7 +289,7 @@ namespace EvriRia.Core.ViewModels
         {
             get
             {
-                return !(_auditevent.StatusId == 2);
+                return !(_auditevent.StatusId == (int)AuditEventStatus.Submitted);
             }
             set { _hidecomplete = value; }
         }
@@ -584,7 +584,7 @@ namespace EvriRia.Core.ViewModels
                     foreach (var q in list)
                     {
                         q.SequanceNumber = i++;
-                        if (q.InputTypeId == 3)
+                        if (q.InputTypeId == (int)InputType.Text)
                         {
                             q.SelectedResponse = new ResponseOption();
                         }
@@ -601,7 +601,7 @@ namespace EvriRia.Core.ViewModels
                     _auditevent.AuditResult = "P";
                     _auditevent.AuditDate = GetCurrentCentralTime();
                     _auditevent.StartTime = GetCurrentCentralTime();
-                    _auditevent.StatusId = 1;
+                    _auditevent.StatusId = (int)AuditEventStatus.InProgress;
                     _auditevent.SurveyTaskId = SelectedTemplate.SurveyTaskId;
                     RaisePropertyChanged(() => Questionnaire);
                     RaisePropertyChanged(() => AuditEvent);
@@ -621,7 +621,7 @@ namespace EvriRia.Core.ViewModels
                     UserNameId = Config.BadgeUserId
                 };
                 _auditevent.Auditee = new List<AuditUser>() { theUser };
-                _auditevent.StatusId = 1;
+                _auditevent.StatusId = (int)AuditEventStatus.InProgress;
                 RaisePropertyChanged(() => AuditEvent);
             }
         }
@@ -1318,7 +1318,7 @@ namespace EvriRia.Core.ViewModels
                         if (await Mvx.Resolve<IUserInteraction>().ConfirmAsync("Do you want to complete this Survey ?", "", "OK", "Cancel"))
                         {
 
-                            _auditevent.StatusId = 4;
+                            _auditevent.StatusId = (int)AuditEventStatus.Completed;
                             SaveAuditEvent(null, false);
                         }
 
@@ -1348,7 +1348,7 @@ namespace EvriRia.Core.ViewModels
                         if (await Mvx.Resolve<IUserInteraction>().ConfirmAsync("Do you want to complete this Survey ?", "", "OK", "Cancel"))
                         {
 
-                            _auditevent.StatusId = 4;
+                            _auditevent.StatusId = (int)AuditEventStatus.Completed;
                             SaveAuditEvent(null, false);
                         }
 
@@ -1379,7 +1379,7 @@ namespace EvriRia.Core.ViewModels
                         if (await Mvx.Resolve<IUserInteraction>().ConfirmAsync("Do you want to complete this Survey ?", "", "OK", "Cancel"))
                         {
 
-                            _auditevent.StatusId = 4;
+                            _auditevent.StatusId = (int)AuditEventStatus.Completed;
                             SaveAuditEvent(null, false);
                         }
 
@@ -1405,7 +1405,7 @@ namespace EvriRia.Core.ViewModels
                 if (await Mvx.Resolve<IUserInteraction>().ConfirmAsync("Do you want to complete this Survey ?", "", "OK", "Cancel"))
                 {
 
-                    _auditevent.StatusId = 4;
+                    _auditevent.StatusId = (int)AuditEventStatus.Completed;
                     SaveAuditEvent(null, false);
 
                 }
@@ -1417,16 +1417,16 @@ namespace EvriRia.Core.ViewModels
         }
         private async void OnSubmitReview()
         {
-            if (AuditEvent.StatusId >= 2)
+            if (AuditEvent.StatusId >= (int)AuditEventStatus.Submitted)
             {
                 if (ValidateReview())
                 {
                     var reviewd = new AuditReview();
-                    EmployeeComment.ReviewType = 1;
-                    SupervisorComment.ReviewType = 2;
+                    EmployeeComment.ReviewType = (int)ReviewType.Auditee;
+                    SupervisorComment.ReviewType = (int)ReviewType.Supervisor;
                     reviewd.Comments = new List<AuditComment>() { EmployeeComment, SupervisorComment };
                     reviewd.AuditId = (int)_auditevent.AuditId;
-                    reviewd.AuditStatus = 4;           
+                    reviewd.AuditStatus = (int)AuditEventStatus.Completed;           
                     reviewd.SupervisorSignName = Usercontext.LoginStatus.User.FirstName + " " +
                                                  Usercontext.LoginStatus.User.LastName;
                     reviewd.AuditeeSignName = _auditevent.Auditee[0].Name;
@@ -1442,7 +1442,7 @@ namespace EvriRia.Core.ViewModels
                                 AuditBaseViewModel.Alert(this, "Saving this audit has failed");
                                 return;
                             }
-                            _auditevent.StatusId = 4;
+                            _auditevent.StatusId = (int)AuditEventStatus.Completed;
                             SaveAuditEvent(null, false);
                             AuditBaseViewModel.Alert(this, "Audit completed with review");
                         });
@@ -1479,12 +1479,12 @@ namespace EvriRia.Core.ViewModels
         {
             // Find if user click save.
             issavecliked = true;
-            if (_auditevent.StatusId > 1)
+            if (_auditevent.StatusId > (int)AuditEventStatus.InProgress)
             {
                 AuditBaseViewModel.Alert(this, "You cannot make changes to a submitted status audit. Audit is already in submitted status");
                 return;
             }
-            _auditevent.StatusId = _auditevent.StatusId == 0 ? 1 : _auditevent.StatusId;
+            _auditevent.StatusId = _auditevent.StatusId == 0 ? (int)AuditEventStatus.InProgress : _auditevent.StatusId;
             if (TheRawImageBytes?.Count > 0)
             {
                 SaveWithImages(true);
@@ -1503,12 +1503,12 @@ namespace EvriRia.Core.ViewModels
                 return;
             }
 
-            if (_auditevent.StatusId > 1)
+            if (_auditevent.StatusId > (int)AuditEventStatus.InProgress)
             {
                 AuditBaseViewModel.Alert(this, "You cannot make changes to a submitted status audit. Audit is already in submitted status");
                 return;
             }
-            _auditevent.StatusId = 2;
+            _auditevent.StatusId = (int)AuditEventStatus.Submitted;
             if (TheRawImageBytes?.Count > 0)
             {
                 SaveWithImages(false);
@@ -1534,7 +1534,7 @@ namespace EvriRia.Core.ViewModels
                        else
                        {
                            IsBusy = false;
-                           _auditevent.StatusId = 1;
+                           _auditevent.StatusId = (int)AuditEventStatus.InProgress;
                            AuditBaseViewModel.Alert(this, "Saving this audit has failed");
                        }
 
@@ -1630,7 +1630,7 @@ namespace EvriRia.Core.ViewModels
                                }
                                else
                                {
-                                   _auditevent.StatusId = 1;
+                                   _auditevent.StatusId = (int)AuditEventStatus.InProgress;
                                    notificationMessage = "Please Save the Audit before Submitting";
                                }
 
@@ -1670,7 +1670,7 @@ namespace EvriRia.Core.ViewModels
                                TheRawImageBytes.Clear();
                            }
 
-                           if (_auditevent.StatusId >= 2)
+                           if (_auditevent.StatusId >= (int)AuditEventStatus.Submitted)
                            {
                                Close(this);
                            }
@@ -1766,7 +1766,7 @@ namespace EvriRia.Core.ViewModels
                 return true;
             }
             IsBusy = false;
-            _auditevent.StatusId = 1;
+            _auditevent.StatusId = (int)AuditEventStatus.InProgress;
             AuditBaseViewModel.Alert(this, error);
             return false;
         }

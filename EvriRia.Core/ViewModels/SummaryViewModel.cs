@@ -113,7 +113,7 @@ namespace EvriRia.Core.ViewModels
 						IsBusy = false;
 						if (Category.CategoryTypeName == "Survey")
 						{
-							if (criteria.StatusId == 1)
+							if (criteria.StatusId == (int)AuditEventStatus.InProgress)
 							{
 								ShowNotifaction();
 								return;

@@ -111,7 +111,7 @@ namespace EvriRia.Droid.Fragments
 			{
 				StartDate = _startdate,
 				EndDate = _enddate,
-				StatusId = 3
+				StatusId = (int)AuditEventStatus.InReview
 			};
 			vm.ViewChangeCommand.Execute(filter);
 		}
@@ -122,7 +122,7 @@ namespace EvriRia.Droid.Fragments
 			{
 				StartDate = _startdate,
 				EndDate = _enddate,
-				StatusId = 2
+				StatusId = (int)AuditEventStatus.Submitted
 			};
 			vm.ViewChangeCommand.Execute(filter);
 		}
@@ -166,7 +166,7 @@ namespace EvriRia.Droid.Fragments
 			{
 				StartDate = _startdate,
 				EndDate = _enddate,
-				StatusId = 4
+				StatusId = (int)AuditEventStatus.Completed
 			};
 			vm.ViewChangeCommand.Execute(filter);
 		}
@@ -177,7 +177,7 @@ namespace EvriRia.Droid.Fragments
 			{
 				StartDate = _startdate,
 				EndDate = _enddate,
-				StatusId = 1
+				StatusId = (int)AuditEventStatus.InProgress
 			};
 			vm.ViewChangeCommand.Execute(filter);
 		}
