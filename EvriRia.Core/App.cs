@@ -25,9 +25,9 @@ namespace EvriRia.Core
             Mvx.RegisterSingleton<IAuditService>(new AuditService());
             Mvx.RegisterSingleton<IUserContextService>(new UserContextService());
             
-            var ho = new ErrorApplicationObject();
-            Mvx.RegisterSingleton<IErrorReporter>(ho);
-            Mvx.RegisterSingleton<IErrorSource>(ho);
+            var errorApplicationObject = new ErrorApplicationObject();
+            Mvx.RegisterSingleton<IErrorReporter>(errorApplicationObject);
+            Mvx.RegisterSingleton<IErrorSource>(errorApplicationObject);
         }
     }
 }

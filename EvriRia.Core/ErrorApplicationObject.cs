@@ -17,10 +17,7 @@ namespace EvriRia.Core
         public void ReportError(string error)
         {
             if (this.ErrorReported == null) return;
-            new Action(() =>
-            {
-                this.ErrorReported?.Invoke(this, new ErrorEventArgs(error));
-            }).Invoke();
+            this.ErrorReported?.Invoke(this, new ErrorEventArgs(error));
         }
         public event EventHandler<ErrorEventArgs> ErrorReported;
     }

@@ -31,25 +31,25 @@ namespace EvriRia.Core.Services
 
         public async Task<AuditEventTemplate> GetAuditTemplate(int templateId)
         {
-            var useridDescription = await _httpService.GetAsync<string>(string.Format("api/audittemplate/gettemplatebyid/{0}/{1}", templateId, "Get"));
-            if (useridDescription == null)
+            var response = await _httpService.GetAsync<string>(string.Format("api/audittemplate/gettemplatebyid/{0}/{1}", templateId, "Get"));
+            if (response == null)
             {
                 SendMessage(EvriRia.Core.Messages.MessageType.InvalidSession);
                 return null;
             }
-            var tsts = Newtonsoft.Json.JsonConvert.DeserializeObject<AuditEventTemplate>(await ReadAsStringAsync(useridDescription));
-            return tsts;
+            var result = Newtonsoft.Json.JsonConvert.DeserializeObject<AuditEventTemplate>(await ReadAsStringAsync(response));
+            return result;
         }
 
         public async Task<UserPreference> GetUserPreference(int userid)
         {
-            var useridDescription = await _httpService.GetAsync<string>(string.Format("api/audituser/getuserpreference/{0}", userid));
-            if (useridDescription == null)
+            var response = await _httpService.GetAsync<string>(string.Format("api/audituser/getuserpreference/{0}", userid));
+            if (response == null)
             {
                 return null;
             }
-            var tsts = Newtonsoft.Json.JsonConvert.DeserializeObject<UserPreference>(await ReadAsStringAsync(useridDescription));
-            return tsts;
+            var result = Newtonsoft.Json.JsonConvert.DeserializeObject<UserPreference>(await ReadAsStringAsync(response));
+            return result;
         }
 
         public async Task<Response> UpdateUserPreference(UserPreference userpreference)
@@ -68,41 +68,41 @@ namespace EvriRia.Core.Services
 
         public async Task<List<Models.Customer>> GetCustomersWithAppEnvironmentKey(int userid, int accesslevelgroupid)
         {
-            var useridDescription =
+            var response =
                 await _httpService.GetAsync<string>(string.Format("api/user/getusercustomerswithappenvironmentkey/{0}/{1}", userid, accesslevelgroupid));
-            if (useridDescription == null)
+            if (response == null)
             {
                 SendMessage(EvriRia.Core.Messages.MessageType.InvalidSession);
                 return null;
             }
 
-            var result = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Models.Customer>>(await ReadAsStringAsync(useridDescription));
+            var result = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Models.Customer>>(await ReadAsStringAsync(response));
             return result;
         }
 
         public async Task<List<Models.Customer>> GetUserCustomers(int userid)
         {
-            var useridDescription =
+            var response =
                 await _httpService.GetAsync<string>(string.Format("api/user/GetUserCustomers/{0}", userid));
-            if (useridDescription == null)
+            if (response == null)
             {
                 SendMessage(EvriRia.Core.Messages.MessageType.InvalidSession);
                 return null;
             }
 
-            var result = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Models.Customer>>(await ReadAsStringAsync(useridDescription));
+            var result = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Models.Customer>>(await ReadAsStringAsync(response));
             return result;
         }
 
         public async Task<List<EvriRia.Core.Models.ValueDescription>> PopulateCustomerFacility(int userid, string custid)
         {
-            var useridDescription = await _httpService.GetAsync<string>(string.Format("api/user/getuserfacilities/{0}/{1}", userid, custid));
-            if (useridDescription == null)
+            var response = await _httpService.GetAsync<string>(string.Format("api/user/getuserfacilities/{0}/{1}", userid, custid));
+            if (response == null)
             {
                 SendMessage(EvriRia.Core.Messages.MessageType.InvalidSession);
                 return null;
             }
-            var result = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Models.ValueDescription>>(await ReadAsStringAsync(useridDescription));
+            var result = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Models.ValueDescription>>(await ReadAsStringAsync(response));
             return result;
         }
 
@@ -128,8 +128,8 @@ namespace EvriRia.Core.Services
                 return null;
             }
 
-            var tsts = Newtonsoft.Json.JsonConvert.DeserializeObject<AuditType>(await ReadAsStringAsync(audittypes));
-            return tsts;
+            var result = Newtonsoft.Json.JsonConvert.DeserializeObject<AuditType>(await ReadAsStringAsync(audittypes));
+            return result;
         }
 
         public async Task<Models.AuditResponse> SaveAudit(AuditEvent auditevent)
@@ -174,8 +174,8 @@ namespace EvriRia.Core.Services
                 return null;
             }
 
-            var tsts = Newtonsoft.Json.JsonConvert.DeserializeObject<AuditEvent>(await ReadAsStringAsync(auditevent));
-            return tsts;
+            var result = Newtonsoft.Json.JsonConvert.DeserializeObject<AuditEvent>(await ReadAsStringAsync(auditevent));
+            return result;
         }
 
         public async Task<List<SurveyTask>> GetTaskForUser(UserTask task)
@@ -210,8 +210,8 @@ namespace EvriRia.Core.Services
                     SendMessage(EvriRia.Core.Messages.MessageType.InvalidSession);
                     return null;
                 }
-                var tsts = Newtonsoft.Json.JsonConvert.DeserializeObject<List<UploadFileDetails>>(await ReadAsStringAsync(response));
-                uploaddata.Add(tsts[0]);
+                var result = Newtonsoft.Json.JsonConvert.DeserializeObject<List<UploadFileDetails>>(await ReadAsStringAsync(response));
+                uploaddata.Add(result[0]);
             }
             return uploaddata;
         }
@@ -225,8 +225,8 @@ namespace EvriRia.Core.Services
                 return null;
             }
 
-            var tsts = Newtonsoft.Json.JsonConvert.DeserializeObject<List<UploadFileDetails>>(await ReadAsStringAsync(audittypes));
-            return tsts;
+            var result = Newtonsoft.Json.JsonConvert.DeserializeObject<List<UploadFileDetails>>(await ReadAsStringAsync(audittypes));
+            return result;
         }
 
         public Task<byte[]> DownloadImage(string url)

@@ -12,7 +12,7 @@ namespace EvriRia.Core.Services
 
 	public static class Config
 	{
-	    private static EnvironmentType _activEnvironmentTypeenvironment = EnvironmentType.Prod;
+	    private static EnvironmentType _activeEnvironmentType = EnvironmentType.Prod;
 
 	    // Set on a machine without the real server: EVRIRIA_SERVER=http://127.0.0.1:PORT/ points the app at the stand-in.
 	    private static string Server => System.Environment.GetEnvironmentVariable("EVRIRIA_SERVER");
@@ -30,7 +30,7 @@ namespace EvriRia.Core.Services
             get
             {
                 if (Server != null) return Server;
-                switch (_activEnvironmentTypeenvironment) {
+                switch (_activeEnvironmentType) {
                             case EnvironmentType.Dev:
                                 return "https://websynapsedev-api.example/";
                             case EnvironmentType.Qa:
@@ -51,7 +51,7 @@ namespace EvriRia.Core.Services
 			get
 			{
 				if (Server != null) return Server;
-				switch(_activEnvironmentTypeenvironment)
+				switch(_activeEnvironmentType)
 				{
 				case EnvironmentType.Dev:
 					return "https://websynapsedev.example/";
@@ -69,7 +69,7 @@ namespace EvriRia.Core.Services
         {
             get
             {
-                switch (_activEnvironmentTypeenvironment) {
+                switch (_activeEnvironmentType) {
                         case EnvironmentType.Dev:
                         case EnvironmentType.Qa:
                             return @"\\devfiles.example\RenroZo\WebSynapse\AuditFiles\";

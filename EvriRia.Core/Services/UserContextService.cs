@@ -8,7 +8,6 @@ using EvriRia.Core.Models;
 using Ralvavex.RenroZo.Audit.Model;
 using MvvmCross.Platform;
 using ValueDescription = EvriRia.Core.Models.ValueDescription;
-using UserPreference = Ralvavex.RenroZo.Audit.Model.UserPreference;
 
 namespace EvriRia.Core.Services
 {
@@ -125,8 +124,7 @@ namespace EvriRia.Core.Services
 		    _httpService.DefaultHeader.Add("UserName", status.User.UserName);
 		    _httpService.DefaultHeader.Add("Token", status.Token);
 		    UserCustomers = await _auditservice.GetCustomersWithAppEnvironmentKey(status.User.UserId, 7);
-		    UserPreference r = await _auditservice.GetUserPreference(status.User.UserId);
-		    var currentpref = r;
+		    var currentpref = await _auditservice.GetUserPreference(status.User.UserId);
 		    if (currentpref == null)
 		    {
 		        return status;
@@ -137,7 +135,7 @@ namespace EvriRia.Core.Services
 		    {
 		        CurrentCustomer = UserCustomers[0];
 		    }
-		    SetSessionData("SELECTEDCUSTOMER", CurrentCustomer);
+		    SetSessionData(Config.Selectedcustomerkey, CurrentCustomer);
 		    return status;
 		}
 

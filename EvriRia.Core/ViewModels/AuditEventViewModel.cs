@@ -556,8 +556,7 @@ namespace EvriRia.Core.ViewModels
                         return;
                     }
                     imagePrefix = @"data:image/png;base64,";
-                    var aa = _auditevent.Reviews.AuditeeSignature.Replace(imagePrefix, string.Empty);
-                    SignatureBytes = Convert.FromBase64String(aa);
+                    SignatureBytes = Convert.FromBase64String(_auditevent.Reviews.AuditeeSignature.Replace(imagePrefix, string.Empty));
                     if (_auditevent.Reviews.Comments.Count <= 0)
                     {
                         return;
@@ -631,9 +630,8 @@ namespace EvriRia.Core.ViewModels
             var theTime = DateTime.UtcNow;
             var zone = DateTimeZoneProviders.Tzdb["America/Chicago"];
             var zonedDt = Instant.FromDateTimeUtc(theTime).InZone(zone);
-            var mstTime = zonedDt.ToDateTimeUnspecified();
 
-            return mstTime;
+            return zonedDt.ToDateTimeUnspecified();
         }
 
         private void GetAuditType(bool isfromloadA = false)
@@ -724,9 +722,8 @@ namespace EvriRia.Core.ViewModels
                 Auditservice.DownloadImage(url)
                 .ContinueWith((response) =>
                 {
-                    var imager = response.Result;
                     var theImage = new Image();
-                    theImage.AuditImage = imager;
+                    theImage.AuditImage = response.Result;
                     theImage.ImageId = detail.UploadId;
                     TheImages.Add(theImage);
                     SendMessage(MessageType.RefreshImages);
@@ -1213,8 +1210,7 @@ namespace EvriRia.Core.ViewModels
             obj.CopyTo(ms);
             if (TheRawImageBytes == null)
             {
-                var theRaw = new List<byte[]> { ms.ToArray() };
-                TheRawImageBytes = theRaw;
+                TheRawImageBytes = new List<byte[]> { ms.ToArray() };
             }
             else
             {
@@ -1425,7 +1421,7 @@ namespace EvriRia.Core.ViewModels
                     EmployeeComment.ReviewType = (int)ReviewType.Auditee;
                     SupervisorComment.ReviewType = (int)ReviewType.Supervisor;
                     reviewd.Comments = new List<AuditComment>() { EmployeeComment, SupervisorComment };
-                    reviewd.AuditId = (int)_auditevent.AuditId;
+                    reviewd.AuditId = _auditevent.AuditId;
                     reviewd.AuditStatus = (int)AuditEventStatus.Completed;           
                     reviewd.SupervisorSignName = Usercontext.LoginStatus.User.FirstName + " " +
                                                  Usercontext.LoginStatus.User.LastName;

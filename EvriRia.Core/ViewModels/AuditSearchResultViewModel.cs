@@ -25,8 +25,8 @@ namespace EvriRia.Core.ViewModels
             {
                 return;
             }
-            var LoginRsp = param.Param.ToString();
-            var rsp = Mvx.Resolve<IMvxJsonConverter>().DeserializeObject<System.Collections.Generic.List<Filter>>(LoginRsp);
+            var input = param.Param.ToString();
+            var rsp = Mvx.Resolve<IMvxJsonConverter>().DeserializeObject<System.Collections.Generic.List<Filter>>(input);
             Items.Clear();
             foreach (var filter in rsp)
             {

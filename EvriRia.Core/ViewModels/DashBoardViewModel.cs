@@ -129,8 +129,7 @@ namespace EvriRia.Core.ViewModels
                 IsBusy = true;
                 criteria.UserId = Usercontext.LoginStatus.User.UserId;
                 criteria.CustId = Usercontext.CurrentCustomer.CustId;
-                var checkedFacility = Usercontext.CurrentFacility; ;
-                criteria.Facility = checkedFacility.Value;
+                criteria.Facility = Usercontext.CurrentFacility.Value;
                 Auditservice.GetDashBoarddetails(criteria).ContinueWith(response =>
                 {
                     IsBusy = false;
@@ -181,19 +180,19 @@ namespace EvriRia.Core.ViewModels
         {
             get
             {
-                List<Ralvavex.RenroZo.Audit.Model.Dashboard> _dashboard = (from x in DashBoard.DistinctBy(x => x.AuditTypeId) where x.AuditCategoryId == category.AuditCategoryId && x.IsTemplateActive select x).ToList();
+                List<Ralvavex.RenroZo.Audit.Model.Dashboard> activeTypes = (from x in DashBoard.DistinctBy(x => x.AuditTypeId) where x.AuditCategoryId == category.AuditCategoryId && x.IsTemplateActive select x).ToList();
                 switch (_viewtype)
                 {
                     case ViewType.Daily:
-                        return _dashboard.Sum(x => x.TypeDailyTarget);                      
+                        return activeTypes.Sum(x => x.TypeDailyTarget);                      
                     case ViewType.Weekly:
-                        return _dashboard.Sum(x => x.TypeWeeklyTarget);
+                        return activeTypes.Sum(x => x.TypeWeeklyTarget);
                     case ViewType.Monthly:
-                        return _dashboard.Sum(x => x.TypeWeeklyTarget) * 4;                      
+                        return activeTypes.Sum(x => x.TypeWeeklyTarget) * 4;                      
                     case ViewType.LastWeek:
-                        return _dashboard.Sum(x => x.TypeWeeklyTarget);
+                        return activeTypes.Sum(x => x.TypeWeeklyTarget);
                     case ViewType.LastMonth:
-                        return _dashboard.Sum(x => x.TypeWeeklyTarget) * 4;                      
+                        return activeTypes.Sum(x => x.TypeWeeklyTarget) * 4;                      
                     default:
                         return 0;
 
