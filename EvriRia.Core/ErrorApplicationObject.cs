@@ -16,7 +16,6 @@ namespace EvriRia.Core
     {
         public void ReportError(string error)
         {
-            if (this.ErrorReported == null) return;
             this.ErrorReported?.Invoke(this, new ErrorEventArgs(error));
         }
         public event EventHandler<ErrorEventArgs> ErrorReported;
