@@ -137,13 +137,19 @@ namespace EvriRia.Tests
                 Assert.All(audit.Details, d => Assert.True(d.IsLicensePlateVisible && d.IsMaterialVisible && d.IsActualQtyVisible && !d.IsOrderNumberVisible));
                 Assert.Equal("Alan Park", audit.AuditEvent.Auditee.Single().Name);
 
+                phone.Server.Services.GetRequiredService<Seed>().Items.Add(new ItemRow { CustId = "ACME", Facility = "DAL1", LicensePlate = "LP3003", Material = "MAT-400", ExpectedQty = 2, ActualQty = 2, NameId = "E1002", UserName = "Beth Cole" });
+                audit.OnScan.Execute("LP3003");
+                PhoneSession.Wait(() => audit.Details.Any(d => d.Material == "MAT-400"), "the second scan's details");
+                Assert.Equal(new[] { "MAT-400" }, audit.AuditEvent.Details.Select(d => d.Material));
+                Assert.False(audit.Details.Single().IsActualBelowExpected || audit.Details.Single().IsActualAboveExpected);
+
                 audit.OnScan.Execute("LP9999");
                 phone.WaitFor("Alert: No records found from Synapse  for the input LP9999");
             }
         }
 
         [Fact]
-        public void ATypeWithADefaultTargetStartsWithUnknownAndCannotScan()
+        public void ATypeWithADefaultTargetKeepsOneUnknownTargetAndCannotScan()
         {
             using (var phone = new PhoneSession())
             {
@@ -153,6 +159,13 @@ namespace EvriRia.Tests
                 Assert.True(audit.ShouldHideBarCode);
                 audit.OnScan.Execute("LP1001");
                 phone.WaitFor("Alert: Selected Audit type is not configured for synapse item scan.");
+
+                audit.OnTakePicture.Execute(1);
+                audit.TheImages[0].Selected = true;
+                audit.DeleteCommand.Execute(null);
+                PhoneSession.Wait(() => audit.ImageCount == "(0)", "the picture to be deleted");
+                System.Threading.Thread.Sleep(300);
+                Assert.Single(audit.AuditEvent.Auditee);
             }
         }
 

@@ -41,7 +41,7 @@ namespace EvriRia.Tests
         }
 
         [Fact]
-        public void NoResultsAndNoAccessAlertAndOpenNothing()
+        public void NoResultsAndNoAccessAlertAndAFailedSearchIsReported()
         {
             using (var phone = new PhoneSession())
             {
@@ -57,6 +57,10 @@ namespace EvriRia.Tests
                 result.ItemSelectedCommand.Execute(result.Items.Single(i => i.AuditReference == "AUD-000005"));
                 phone.WaitFor("Alert: You are not authorized to view this Audit.");
                 Assert.Same(result, phone.Presenter.Current);
+
+                phone.Server.StopAsync().Wait();
+                search.SearchCommand.Execute(null);
+                phone.WaitFor("Error: Ooops!!!! Something went wrong.");
             }
         }
 

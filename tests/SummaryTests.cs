@@ -23,8 +23,12 @@ namespace EvriRia.Tests
         {
             using (var phone = new PhoneSession())
             {
-                var summary = OpenInventory(phone, out var home);
+                var home = phone.Login().Home;
+                PhoneSession.Wait(() => home.Categories, "the categories");
                 Assert.Equal(new[] { "Inventory", "Safety", "New Hire" }, home.Categories.Select(c => c.AuditCategoryName));
+                home.ItemSelectedCommand.Execute(home.Categories[0]);
+                var summary = phone.Shown<SummaryViewModel>();
+                PhoneSession.Wait(() => !summary.IsBusy, "the five dashboards");
                 PhoneSession.Wait(() => home.BadgeCount, "the survey badge");
                 Assert.Equal(2, home.BadgeCount);
 
@@ -60,6 +64,10 @@ namespace EvriRia.Tests
                 summary.Daily.ViewChangeCommand.Execute(new Filter { StartDate = today, EndDate = tomorrow, Result = "A" });
                 var result = phone.Shown<AuditSearchResultViewModel>();
                 Assert.Equal(new[] { "AUD-000001", "AUD-000002" }, result.Items.Select(i => i.AuditReference));
+
+                phone.Server.StopAsync().Wait();
+                summary.Daily.ViewChangeCommand.Execute(new Filter { StartDate = today, EndDate = tomorrow, Result = "A" });
+                phone.WaitFor("Error: Ooops!!!! Something went wrong.");
             }
         }
 
@@ -90,7 +98,7 @@ namespace EvriRia.Tests
                 PhoneSession.Wait(() => home.BadgeCount, "the survey badge");
                 phone.Server.StopAsync().Wait();
                 home.RefreshCommand.Execute(null);
-                PhoneSession.Wait(() => AuditBaseViewModel.BadgeCount == 0, "the refresh to fail");
+                PhoneSession.Wait(() => AuditBaseViewModel.BadgeCount == 0 && home.BadgeCount == 0, "the refresh to fail");
                 Assert.Equal(3, home.Categories.Count);
                 main.ShowNotification();
                 Assert.Equal(2, phone.Shown<AuditSearchResultViewModel>().Items.Count);

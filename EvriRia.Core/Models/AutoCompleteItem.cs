@@ -7,8 +7,8 @@ namespace EvriRia.Core.Models
 {
 	public class AutoCompleteItem : INotifyPropertyChanged
 	{
-		static ObservableCollection<string> AutoCompleteList;
-		static ObservableCollection<Dictionary<string,object>> ObjectAutoCompleteList = new ObservableCollection<Dictionary<string,object>>();
+		ObservableCollection<string> AutoCompleteList;
+		ObservableCollection<Dictionary<string,object>> ObjectAutoCompleteList = new ObservableCollection<Dictionary<string,object>>();
 
 		public AutoCompleteItem(List<AuditUser> items)
 		{
@@ -20,7 +20,7 @@ namespace EvriRia.Core.Models
 			LoadAutoCompleteList(items);
 		}
 
-		static void LoadAutoCompleteList(List<AuditUser> items)
+		void LoadAutoCompleteList(List<AuditUser> items)
 		{
 			AutoCompleteList = new ObservableCollection<string>();
 			foreach(AuditUser item in items)
@@ -33,7 +33,7 @@ namespace EvriRia.Core.Models
 			}
 		}
 
-		static void LoadAutoCompleteList(List<Customer> items)
+		void LoadAutoCompleteList(List<Customer> items)
 		{
 			AutoCompleteList = new ObservableCollection<string>();
 			foreach(Customer item in items)
@@ -117,7 +117,7 @@ namespace EvriRia.Core.Models
 			set
 			{
 
-				if(value == "")
+				if(string.IsNullOrEmpty(value))
 				{
 					_currentTextHint = null;
 					SetSuggestionsEmpty();

@@ -16,7 +16,7 @@ namespace EvriRia.Core.Models
         public string ChangedBy { get; set; }
         public bool IsActive { get; set; }
         public string ReportType { get; set; }
-        public string FormattedCustId => Name + (string.IsNullOrEmpty(CustId) ? "null" : $"- ({CustId})");
+        public string FormattedCustId => Name + (string.IsNullOrEmpty(CustId) ? "" : $"- ({CustId})");
 
     }
 }

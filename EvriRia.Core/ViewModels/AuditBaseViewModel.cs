@@ -89,7 +89,7 @@ namespace EvriRia.Core.ViewModels
                 var ex = new CustomException
                 {
                     ExceptionDateTime = DateTime.Now.ToString(),
-                    TimeZoneOffSet = TimeZoneInfo.Utc.GetUtcOffset(DateTime.Now).Hours,
+                    TimeZoneOffSet = TimeZoneInfo.Local.GetUtcOffset(DateTime.Now).Hours,
                     IsClientSide = true,
                     BrowserVersion = "Mobile App",
                     UserId = Usercontext.LoginStatus.User.UserId,
@@ -136,7 +136,7 @@ namespace EvriRia.Core.ViewModels
 
         public void KillMe(bool killme)
         {
-            _killme = true;
+            _killme = killme;
         }
 
         public bool Killable

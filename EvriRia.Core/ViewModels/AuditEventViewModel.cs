@@ -46,6 +46,7 @@ namespace EvriRia.Core.ViewModels
         private bool isActialWeightIncluded;
         private bool isActialCTIncluded;
         private AuditUser AuditUserAdded;
+        private static ISimpleAudioPlayer _player;
         private ObservableCollection<Detail> _details = new ObservableCollection<Detail>();
         public bool issavecliked;
         public bool ischeckbioxched = true;
@@ -103,7 +104,7 @@ namespace EvriRia.Core.ViewModels
                 var Audituser = new AuditUser();
                 Audituser.Name = "UnKnown";
                 Audituser.UserNameId = "-999999";
-                if (_auditevent.Auditee != null)
+                if (_auditevent.Auditee != null && _auditevent.Auditee.Count == 0)
                     if (AuditUserAdded == null)
                     {
                         _auditevent.Auditee.Add(Audituser);
@@ -165,6 +166,7 @@ namespace EvriRia.Core.ViewModels
 
                 if (_auditevent.Type.ItemScanEnable)
                 {
+                    _auditevent.Details.Clear();
                     foreach (var d in _details) {
 
                         if (d.ActualQty > d.ExpectedQty)
@@ -174,7 +176,7 @@ namespace EvriRia.Core.ViewModels
                         }
                         else
                         {
-                            d.IsActualBelowExpected = true;
+                            d.IsActualBelowExpected = d.ActualQty < d.ExpectedQty;
                             d.IsActualAboveExpected = false;
                         }
 
@@ -433,7 +435,7 @@ namespace EvriRia.Core.ViewModels
         public string ChnageAcnt(string aMetrialID)
         {
             string uniqStatus = null;
-            Regex.Replace(aMetrialID, "[^0-9a-zA-Z]+", "");
+            aMetrialID = Regex.Replace(aMetrialID, "[^0-9a-zA-Z]+", "");
             if (Details != null && Details.Count > 0)
             {
                 var existingItem = Details.Where(x => x.Material == aMetrialID).FirstOrDefault();
@@ -660,7 +662,7 @@ namespace EvriRia.Core.ViewModels
                                 var Audituser = new AuditUser();
                                 Audituser.Name = "UnKnown";
                                 Audituser.UserNameId = "-999999";
-                                if (_auditevent.Auditee != null)
+                                if (_auditevent.Auditee.Count == 0)
                                 {
                                     if (AuditUserAdded == null)
                                     {
@@ -725,7 +727,10 @@ namespace EvriRia.Core.ViewModels
                     var theImage = new Image();
                     theImage.AuditImage = response.Result;
                     theImage.ImageId = detail.UploadId;
-                    TheImages.Add(theImage);
+                    lock (TheImages)
+                    {
+                        TheImages.Add(theImage);
+                    }
                     SendMessage(MessageType.RefreshImages);
                     RaisePropertyChanged(() => ImageCount);
                 });
@@ -867,9 +872,11 @@ namespace EvriRia.Core.ViewModels
         {
             try
             {
-                ISimpleAudioPlayer _player = CrossSimpleAudioPlayer.CreateSimpleAudioPlayer();
-                Stream beep = GetStreamFromFile("Audio.beep.wav");
-                _player.Load(beep);
+                _player = _player ?? CrossSimpleAudioPlayer.CreateSimpleAudioPlayer();
+                using (Stream beep = GetStreamFromFile("Audio.beep.wav"))
+                {
+                    _player.Load(beep);
+                }
                 _player.Play();
             }
 
@@ -897,15 +904,15 @@ namespace EvriRia.Core.ViewModels
 
                 try
                 {
-                    ISimpleAudioPlayer _player = CrossSimpleAudioPlayer.CreateSimpleAudioPlayer();
-                    Stream beep = GetStreamFromFile("Audio.beep.wav");
-                    _player.Load(beep);
+                    _player = _player ?? CrossSimpleAudioPlayer.CreateSimpleAudioPlayer();
+                    using (Stream beep = GetStreamFromFile("Audio.beep.wav"))
+                    {
+                        _player.Load(beep);
+                    }
                     _player.Play();
                 }
                 catch (Exception)
                 {
-                    return;
-
                 }
 
                 var requestparam = new ProcRequestParamExt();

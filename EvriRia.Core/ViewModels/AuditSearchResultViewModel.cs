@@ -23,6 +23,7 @@ namespace EvriRia.Core.ViewModels
             IsBusy = true;
             if (param == null)
             {
+                IsBusy = false;
                 return;
             }
             var input = param.Param.ToString();

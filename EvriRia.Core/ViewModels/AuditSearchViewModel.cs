@@ -112,8 +112,9 @@ namespace EvriRia.Core.ViewModels
                 Auditservice.Search(filter).ContinueWith(response =>
                 {
                     IsBusy = false;
-                    if (response == null)
+                    if (response.IsFaulted)
                     {
+                        ReportError(response.Exception);
                         return;
                     }
                     var results = response.Result.Result;

@@ -37,8 +37,11 @@ namespace EvriRia.Core.ViewModels
             {
                 Auditservice.Search(filter).ContinueWith(response =>
                 {
-                    if (response == null)
+                    if (response.IsFaulted)
+                    {
+                        ReportError(response.Exception);
                         return;
+                    }
 
 
                     List<Filter> result = response.Result.Result;
@@ -133,8 +136,11 @@ namespace EvriRia.Core.ViewModels
                 Auditservice.GetDashBoarddetails(criteria).ContinueWith(response =>
                 {
                     IsBusy = false;
-                    if (response == null)
+                    if (response.IsFaulted)
+                    {
+                        ReportError(response.Exception);
                         return;
+                    }
 
                     var result = response.Result.Result;
                     if (result?.Count > 0)

@@ -156,7 +156,7 @@ namespace EvriRia.Core.ViewModels
             {
                 if (response.IsFaulted || response.Result == null)
                 {
-                    AuditBaseViewModel.BadgeCount = 0;
+                    BadgeCount = AuditBaseViewModel.BadgeCount = 0;
                     return;
                 }
 

@@ -119,7 +119,11 @@ namespace EvriRia.Core.ViewModels
 								return;
 							}
 						}
-						if (response == null) return;
+						if (response.IsFaulted)
+						{
+							ReportError(response.Exception);
+							return;
+						}
 						var lstCustomAudit = response.Result.Result;
 						if (!(lstCustomAudit?.Count > 0)) return;
 						var data = lstCustomAudit.FindAll(audit => audit.CategoryFilter == Category.AuditCategoryId.ToString() );
@@ -157,15 +161,15 @@ namespace EvriRia.Core.ViewModels
 			var today = DateTime.Today;
 			var fstOfMonth = new DateTime(today.Year, today.Month, 1);
 			var lstOfMonth = fstOfMonth.AddMonths(1).AddDays(-1);
-			GetDashBoardByDate(ViewType.Daily, today, today.AddDays(1));
-			GetDashBoardByDate(ViewType.Weekly, today.StartOfWeek(DayOfWeek.Sunday), today);
-			GetDashBoardByDate(ViewType.Monthly, fstOfMonth, lstOfMonth);
-			GetDashBoardByDate(ViewType.LastWeek, DateTimeExtensions.FirstDayOfLastWeek(), DateTimeExtensions.LastDayOfLastWeek());
-			GetDashBoardByDate(ViewType.LastMonth, DateTimeExtensions.FirstDayOfLastMonth(), DateTimeExtensions.LastDayOfLastMonth());
+			await GetDashBoardByDate(ViewType.Daily, today, today.AddDays(1));
+			await GetDashBoardByDate(ViewType.Weekly, today.StartOfWeek(DayOfWeek.Sunday), today);
+			await GetDashBoardByDate(ViewType.Monthly, fstOfMonth, lstOfMonth);
+			await GetDashBoardByDate(ViewType.LastWeek, DateTimeExtensions.FirstDayOfLastWeek(), DateTimeExtensions.LastDayOfLastWeek());
+			await GetDashBoardByDate(ViewType.LastMonth, DateTimeExtensions.FirstDayOfLastMonth(), DateTimeExtensions.LastDayOfLastMonth());
 			IsBusy = false;
 		}
 
-		async void GetDashBoardByDate(ViewType vt, DateTime start, DateTime end)
+		async System.Threading.Tasks.Task GetDashBoardByDate(ViewType vt, DateTime start, DateTime end)
 		{
 			Filter criteria = new Filter()
 			{
