@@ -33,7 +33,7 @@ namespace EvriRia.Droid
             paint.AntiAlias = true;
             paint.Color = Color.Black;
             paint.SetStyle(Paint.Style.Stroke);
-            paint.StrokeJoin = paint.StrokeJoin;
+            paint.StrokeJoin = Paint.Join.Round;
             paint.StrokeWidth = STROKE_WIDTH;
         }
 

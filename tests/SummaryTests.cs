@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using EvriRia.Core.Services;
 using EvriRia.Core.ViewModels;
@@ -26,7 +27,16 @@ namespace EvriRia.Tests
                 var home = phone.Login().Home;
                 PhoneSession.Wait(() => home.Categories, "the categories");
                 Assert.Equal(new[] { "Inventory", "Safety", "New Hire" }, home.Categories.Select(c => c.AuditCategoryName));
-                home.ItemSelectedCommand.Execute(home.Categories[0]);
+                var culture = CultureInfo.CurrentCulture;
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                try
+                {
+                    home.ItemSelectedCommand.Execute(home.Categories[0]);
+                }
+                finally
+                {
+                    CultureInfo.CurrentCulture = culture;
+                }
                 var summary = phone.Shown<SummaryViewModel>();
                 PhoneSession.Wait(() => !summary.IsBusy, "the five dashboards");
                 PhoneSession.Wait(() => home.BadgeCount, "the survey badge");

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Input;
 using EvriRia.Core.Models;
 using EvriRia.Core.ViewModels;
@@ -101,8 +102,8 @@ namespace EvriRia.Core.ViewModels
                 UserId = Usercontext.LoginStatus.User.UserId,
                 CustId = Usercontext.CurrentCustomer.CustId,
                 Facility = Usercontext.CurrentFacility.Value,
-                StartDate = AuditDate.ToString("yyyy/MM/dd HH:mm:sstt"),
-                EndDate = AuditDate.ToString("yyyy/MM/dd HH:mm:sstt"),
+                StartDate = AuditDate.ToString("yyyy/MM/dd HH:mm:sstt", CultureInfo.InvariantCulture),
+                EndDate = AuditDate.ToString("yyyy/MM/dd HH:mm:sstt", CultureInfo.InvariantCulture),
                 Salted = Salted,
                 FetchOnlyAsLeader = AsLeaderOnly,
                 Result = Failed ? "F" : ""

@@ -11,6 +11,7 @@ namespace EvriRia.Core.ViewModels
     using Newtonsoft.Json;
     using System.Collections.ObjectModel;
     using System;
+    using System.Globalization;
 
     public class AuditViewModel : BaseViewModel
     {
@@ -62,8 +63,8 @@ namespace EvriRia.Core.ViewModels
             {
                 CustId = Usercontext.CurrentCustomer.CustId,
                 Facility = Usercontext.CurrentFacility.Value,
-                StartDate = DateTime.Now.AddDays(-1).ToString("yyyy/MM/dd"),
-                EndDate = DateTime.Now.ToString("yyyy/MM/dd")
+                StartDate = DateTime.Now.AddDays(-1).ToString("yyyy/MM/dd", CultureInfo.InvariantCulture),
+                EndDate = DateTime.Now.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture)
             };
             try
             {

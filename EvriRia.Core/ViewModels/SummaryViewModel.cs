@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using EvriRia.Core.Models;
 using EvriRia.Core.Services;
 using MvvmCross.Core.ViewModels;
@@ -176,8 +177,8 @@ namespace EvriRia.Core.ViewModels
 				CustId = Usercontext.CurrentCustomer?.CustId,
 				UserId = Usercontext.LoginStatus.User.UserId,
 				Facility = Usercontext.CurrentFacility?.Value,
-				StartDate = start.ToString("yyyy/MM/dd"),
-				EndDate = end.ToString("yyyy/MM/dd")
+				StartDate = start.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture),
+				EndDate = end.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture)
 			};
 			try
 			{

@@ -51,6 +51,7 @@ namespace EvriRia.Droid.Adapters
         {
             if (_itemsSource == value)
                 return;
+            _itemsSource = value;
             base.SetItemsSource(value);
         }
     }

@@ -120,5 +120,11 @@ namespace EvriRia.Droid.Fragments
             base.OnStart();
             RefreshImageViewwer();
         }
+
+        public override void OnDestroyView()
+        {
+            Token?.Dispose();
+            base.OnDestroyView();
+        }
     }
 }

@@ -56,10 +56,11 @@ namespace EvriRia.Droid.Fragments
 
             view.FindViewById<EditText>(Resource.Id.txtAuditDate).Touch += (object sender, View.TouchEventArgs args) =>
             {                
+                if (args.Event.Action != MotionEventActions.Up) return;
                 inputMethodManager.HideSoftInputFromWindow(view.WindowToken, 0);
                 if (IsShowing)
                 {
-                    builder.Hide();
+                    builder.Dismiss();
                 }
                 builder = new SpinnerDatePickerDialogBuilder().Context(Context).Callback(this).SpinnerTheme(Resource.Style.DatePickerTheme)
                     .Year(DateTime.Now.Date.Year).MonthOfYear(DateTime.Now.Date.Month - 1).DayOfMonth(DateTime.Now.Date.Day).Build();
@@ -75,7 +76,7 @@ namespace EvriRia.Droid.Fragments
 
             DateTime selectedDate = new DateTime(year, monthOfYear + 1, dayOfMonth);
             dt.Text = selectedDate.ToShortDateString();
-            builder.Hide();
+            builder.Dismiss();
             IsShowing = false;
         }
     }

@@ -56,7 +56,7 @@ namespace EvriRia.Droid.Fragments
                 }
                 else
                 {
-                    _dialog.Hide();
+                    _dialog.Dismiss();
                     _dialog = null;
                 }
             }

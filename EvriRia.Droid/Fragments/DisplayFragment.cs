@@ -131,6 +131,10 @@ namespace EvriRia.Droid.Fragments
                         {
                             linerlayMater.Visibility = ViewStates.Gone;
                         }
+                        if (!detailList[0].IsMaterialDescVisible)
+                        {
+                            Linearmatdesc.Visibility = ViewStates.Gone;
+                        }
                         if (!detailList[0].IsLocationVisible)
                         {
                             LinearLoc.Visibility = ViewStates.Gone;

@@ -198,7 +198,7 @@ namespace EvriRia.Droid.Fragments
         public void HideKeyPad(View pview)
         {
             var imm = Android.App.Application.Context.GetSystemService(Context.InputMethodService) as InputMethodManager;
-            imm.HideSoftInputFromInputMethod(pview.WindowToken, 0);
+            imm.HideSoftInputFromWindow(pview.WindowToken, 0);
         }
 
         private void Scanserach_EditorAction(object sender, TextView.EditorActionEventArgs e)

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Ralvavex.RenroZo.Audit.Model;
 using Android.App;
 using Android.Content;
@@ -70,20 +71,20 @@ namespace EvriRia.Droid.Fragments
 			switch (viewType)
 			{
 				case ViewType.Today:
-					_startdate = DateTime.Now.ToString("yyyy/MM/dd");
-					_enddate = DateTime.Now.AddDays(1).ToString("yyyy/MM/dd");
+					_startdate = DateTime.Now.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
+					_enddate = DateTime.Now.AddDays(1).ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
 					break;
 
 				case ViewType.Week:
 
-					_startdate = DateTime.Now.StartOfWeek(DayOfWeek.Monday).ToString("yyyy/MM/dd");
-					_enddate = DateTime.Now.AddDays(1).ToString("yyyy/MM/dd");
+					_startdate = DateTime.Now.StartOfWeek(DayOfWeek.Monday).ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
+					_enddate = DateTime.Now.AddDays(1).ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
 					break;
 
 				case ViewType.Month:
 
-					_startdate = DateTimeExtensions.FirstDayOfCurrentMonth().ToString("yyyy/MM/dd");
-					_enddate = DateTime.Now.AddDays(1).ToString("yyyy/MM/dd");
+					_startdate = DateTimeExtensions.FirstDayOfCurrentMonth().ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
+					_enddate = DateTime.Now.AddDays(1).ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
 					break;
 			}
 
