@@ -902,18 +902,7 @@ namespace EvriRia.Core.ViewModels
                     return;
                 }
 
-                try
-                {
-                    _player = _player ?? CrossSimpleAudioPlayer.CreateSimpleAudioPlayer();
-                    using (Stream beep = GetStreamFromFile("Audio.beep.wav"))
-                    {
-                        _player.Load(beep);
-                    }
-                    _player.Play();
-                }
-                catch (Exception)
-                {
-                }
+                playbeep();
 
                 var requestparam = new ProcRequestParamExt();
                 scandata = scandata ?? ScanResult;
