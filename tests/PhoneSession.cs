@@ -20,6 +20,8 @@ namespace EvriRia.Tests
     {
         public readonly WebApplication Server;
         public readonly StringWriter Output = new StringWriter();
+        // The app writes through this synchronized writer (Phone.Start keeps it as it is), which locks itself on each write.
+        private readonly TextWriter _synchronized;
         public readonly Presenter Presenter;
 
         public PhoneSession()
@@ -34,10 +36,14 @@ namespace EvriRia.Tests
             Config.CategoryTypenName = "";
             Config.BadgeUser = string.Empty;
             AuditBaseViewModel.BadgeCount = 0;
-            Presenter = Phone.Start(Output);
+            _synchronized = TextWriter.Synchronized(Output);
+            Presenter = Phone.Start(_synchronized);
         }
 
-        public string Said => Output.ToString();
+        public string Said
+        {
+            get { lock (_synchronized) return Output.ToString(); }
+        }
 
         public static T Wait<T>(Func<T> value, string what)
         {
