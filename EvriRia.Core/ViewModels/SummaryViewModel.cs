@@ -162,11 +162,12 @@ namespace EvriRia.Core.ViewModels
 			var today = DateTime.Today;
 			var fstOfMonth = new DateTime(today.Year, today.Month, 1);
 			var lstOfMonth = fstOfMonth.AddMonths(1).AddDays(-1);
-			await GetDashBoardByDate(ViewType.Daily, today, today.AddDays(1));
-			await GetDashBoardByDate(ViewType.Weekly, today.StartOfWeek(DayOfWeek.Sunday), today);
-			await GetDashBoardByDate(ViewType.Monthly, fstOfMonth, lstOfMonth);
-			await GetDashBoardByDate(ViewType.LastWeek, DateTimeExtensions.FirstDayOfLastWeek(), DateTimeExtensions.LastDayOfLastWeek());
-			await GetDashBoardByDate(ViewType.LastMonth, DateTimeExtensions.FirstDayOfLastMonth(), DateTimeExtensions.LastDayOfLastMonth());
+			await System.Threading.Tasks.Task.WhenAll(
+			GetDashBoardByDate(ViewType.Daily, today, today.AddDays(1)),
+			GetDashBoardByDate(ViewType.Weekly, today.StartOfWeek(DayOfWeek.Sunday), today),
+			GetDashBoardByDate(ViewType.Monthly, fstOfMonth, lstOfMonth),
+			GetDashBoardByDate(ViewType.LastWeek, DateTimeExtensions.FirstDayOfLastWeek(), DateTimeExtensions.LastDayOfLastWeek()),
+			GetDashBoardByDate(ViewType.LastMonth, DateTimeExtensions.FirstDayOfLastMonth(), DateTimeExtensions.LastDayOfLastMonth()));
 			IsBusy = false;
 		}
 
